@@ -1,0 +1,7 @@
+namespace LORREVEX.Framework.TextEditor.Src.Document
+{
+    /// <summary>
+    /// Handler signature for document events; the arguments arrive in DocumentEventArgs.
+    /// </summary>
+    public delegate void DocumentEventHandler(object sender, DocumentEventArgs e);
+}

@@ -1,0 +1,5 @@
+using LORREVEX.Framework.TextEditor.Src.Document.BookmarkManager;
+
+namespace LORREVEX.Framework.TextEditor.Src.Document.FoldingStrategy
+{
+}

@@ -1,0 +1,5 @@
+using LORREVEX.Framework.TextEditor.Src.Document.HighlightingStrategy.SyntaxModes;
+
+namespace LORREVEX.Framework.TextEditor.Src.Document.HighlightingStrategy
+{
+}

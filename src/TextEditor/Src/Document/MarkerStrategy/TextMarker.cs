@@ -1,0 +1,3 @@
+namespace LORREVEX.Framework.TextEditor.Src.Document.MarkerStrategy
+{
+}

@@ -1,0 +1,5 @@
+using LORREVEX.Framework.TextEditor.Src.Document;
+
+namespace LORREVEX.Framework.TextEditor.Src.Gui
+{
+}

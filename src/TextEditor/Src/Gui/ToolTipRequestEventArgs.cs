@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace LORREVEX.Framework.TextEditor.Src.Gui
+{
+    /// <summary>
+    /// Handler signature for tool tip requests; the arguments arrive in ToolTipRequestEventArgs.
+    /// </summary>
+    public delegate void ToolTipRequestEventHandler(object sender, ToolTipRequestEventArgs e);
+}
