@@ -157,6 +157,21 @@ namespace LORREVEX.Framework.Forms
         }
 
         /// <summary>
+        /// Copies the window's state into its options before they are saved.
+        /// </summary>
+        public virtual void UpdateOptions(bool withLayout)
+        {
+        }
+
+        /// <summary>
+        /// True when name is a member of the enum type, compared case-sensitively like Enum.Parse.
+        /// </summary>
+        protected static bool ContainsEnum(string name, Type enumType)
+        {
+            return Enum.IsDefined(enumType, name);
+        }
+
+        /// <summary>
         /// Method
         /// </summary>
         protected void AdjustWindowTitle(string cardName)

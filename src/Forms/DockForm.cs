@@ -149,6 +149,11 @@ namespace LORREVEX.Framework.Forms
 
 		protected int Instance { get; private set; }
 
+		/// <summary>
+		/// The main menu item that shows this window; set by MainForm.AddDockForm.
+		/// </summary>
+		public ToolStripMenuItem MainMenuItem { get; set; }
+
 		public override void Deinitialize()
 		{
 			try

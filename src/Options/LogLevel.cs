@@ -23,6 +23,10 @@ namespace LORREVEX.Framework.Options
         ErrorTrace = 5,
         CriticalWarning = 6,
         Error = 7,
+        /// <summary>
+        /// Errors of a user script found by the compiler.
+        /// </summary>
+        CompileError = 8,
     }
     #endregion enums
 }

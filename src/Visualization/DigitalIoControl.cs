@@ -345,7 +345,7 @@ namespace LORREVEX.Framework.Visualization {
             this.modeComboBox.Name = "modeComboBox";
             this.modeComboBox.Size = new Size(46, 21);
             this.modeComboBox.TabIndex = 0;
-            this.modeComboBox.SelectedIndexChanged += new EventHandler(this.ModeComboBoxSelectedIndexChanged);
+            this.modeComboBox.SelectedIndexChanged += new System.EventHandler(this.ModeComboBoxSelectedIndexChanged);
             // 
             // statePanel
             // 
@@ -369,7 +369,7 @@ namespace LORREVEX.Framework.Visualization {
             this.stateButton.Size = new Size(19, 21);
             this.stateButton.TabIndex = 1;
             this.stateButton.UseVisualStyleBackColor = true;
-            this.stateButton.Click += new EventHandler(this.StateButtonClick);
+            this.stateButton.Click += new System.EventHandler(this.StateButtonClick);
             // 
             // indexPanel
             // 
