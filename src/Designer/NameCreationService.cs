@@ -16,6 +16,7 @@ namespace LORREVEX.Framework.Designer
         /// </summary>
         string INameCreationService.CreateName(IContainer container, Type type)
         {
+            if (container == null) return type.Name + "1";
             ComponentCollection components = container.Components;
             int minValue = Int32.MaxValue;
             int maxValue = Int32.MinValue;

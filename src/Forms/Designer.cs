@@ -100,12 +100,11 @@ namespace LORREVEX.Framework.Forms
         {
             try
             {
-                if (hostSurfaceManager.DesignSurfaces.Count > 0)
+                if (hostControl != null)
                 {
-                    // The selection is always read from the first design surface, while the root
-                    // form and title come from the current hostControl.
+                    // The selection, the root form and the title come from the current hostControl.
                     var service =
-                        hostSurfaceManager.DesignSurfaces[0].GetService(typeof (ISelectionService)) as ISelectionService;
+                        hostControl.HostSurface.GetService(typeof (ISelectionService)) as ISelectionService;
 
                     if (service != null)
                     {
@@ -140,7 +139,7 @@ namespace LORREVEX.Framework.Forms
 
                                     string codeLine;
 
-                                    string name = ctrl.Name;
+                                    string name = ctrl.Site.Name;
 
                                     string formName = form.Text;
 
@@ -158,7 +157,7 @@ namespace LORREVEX.Framework.Forms
                                     // Screen.Base.LastKeyDown") and the stub "public void
                                     // Main_Screen_Base_KeyDown()"; spaces become underscores only
                                     // in method names, never inside the quoted paths.
-                                    if (name == form.Name)
+                                    if (name == form.Site.Name)
                                     {
                                         name = "Base";
                                         codeLine = "GetValue(\"" + formName + ".Base.LastKeyDown\")";
@@ -170,9 +169,9 @@ namespace LORREVEX.Framework.Forms
                                         lstCode.Add(codeLine);
                                     }
 
-                                    // Exact type match, so classes derived from LORREVEXDataGrid
+                                    // Exact type match, so classes derived from LORREVEXDataGridView
                                     // get no SetCell line.
-                                    if (ctrl.GetType() == typeof (LORREVEXDataGrid))
+                                    if (ctrl.GetType() == typeof (LORREVEXDataGridView))
                                     {
                                         codeLine = "SetValue(\"" + formName + "." + name + ".SetCell.0.0\", \"xyz\")";
                                         lstCodeLine.Add(codeLine);
@@ -188,7 +187,7 @@ namespace LORREVEX.Framework.Forms
                                             lstCodeLineEvent.Add(codeLine);
                                             codeLine = "SetValue(\"" + formName + "." + name + ".AddItem\", \"xyz\")";
                                             lstCodeLine.Add(codeLine);
-                                            codeLine = "SetValue(\"" + formName + "." + name + ".ItemChecked.0\", \"true\")";
+                                            codeLine = "SetValue(\"" + formName + "." + name + ".ItemChecked.0\", true)";
                                             lstCodeLine.Add(codeLine);
                                             codeLine = "GetValue(\"" + formName + "." + name + ".ItemChecked.0\")";
                                             lstCodeLineGet.Add(codeLine);

@@ -9,5 +9,15 @@ namespace LORREVEX.Framework.Forms
 	/// </summary>
 	public class LORREVEXForm : DockContent
 	{
+		/// <summary>
+		/// Off a DockPanel the package's Hide does nothing, so a plain tool window hides as a form.
+		/// </summary>
+		public new void Hide()
+		{
+			if (DockPanel == null)
+				((System.Windows.Forms.Control)this).Hide();
+			else
+				base.Hide();
+		}
 	}
 }

@@ -2286,9 +2286,9 @@ namespace LORREVEX.Framework.Forms
 						Show(mainForm.DockPanel);
 						this.scriptTypeTabControl.SelectedIndex = 0;
 						// The identifier is the text between the first pair of double quotes, with
-						// dots turned into underscores. Example: a trace text holding "Dev.Volt"
+						// dots and spaces turned into underscores. Example: a trace text holding "Dev.Volt"
 						// gives Set_Dev_Volt(). Text without a double quote makes the index throw.
-						string codeLine = "public void Set_" + traceLine.Text.Split('"')[1].Replace(".", "_") + "()";
+						string codeLine = "public void Set_" + traceLine.Text.Split('"')[1].Replace(".", "_").Replace(" ", "_") + "()";
 						if (!this.dutTextEditorControl.Text.Contains(traceLine.Text))
 						{
 							AddCode(codeLine
@@ -2308,7 +2308,7 @@ namespace LORREVEX.Framework.Forms
 					{
 						Show(mainForm.DockPanel);
 						this.scriptTypeTabControl.SelectedIndex = 0;
-						string codeLine = "public void Raise_" + traceLine.Text.Split('"')[1].Replace(".", "_") + "()";
+						string codeLine = "public void Raise_" + traceLine.Text.Split('"')[1].Replace(".", "_").Replace(" ", "_") + "()";
 						if (!this.dutTextEditorControl.Text.Contains(traceLine.Text))
 						{
 							AddCode(codeLine
@@ -2328,7 +2328,7 @@ namespace LORREVEX.Framework.Forms
 					{
 						Show(mainForm.DockPanel);
 						this.scriptTypeTabControl.SelectedIndex = 0;
-						string codeLine = "public void Get_" + traceLine.Text.Split('"')[1].Replace(".", "_") + "()";
+						string codeLine = "public void Get_" + traceLine.Text.Split('"')[1].Replace(".", "_").Replace(" ", "_") + "()";
 						if (!this.dutTextEditorControl.Text.Contains(traceLine.Text))
 						{
 							AddCode(codeLine
@@ -2369,8 +2369,8 @@ namespace LORREVEX.Framework.Forms
 		#region AddCode
 		private void AddCode(string code)
 		{
-			string lastLine = dutTextEditorControl.Text.TrimEnd();
-			if (lastLine != string.Empty)
+			string lastLine = dutTextEditorControl.Text;
+			if (lastLine.TrimEnd() != string.Empty)
 			{
 				// This keeps a blank line between the existing text and the appended snippet.
 				if (!lastLine.EndsWith("\n\n"))
@@ -2440,6 +2440,7 @@ namespace LORREVEX.Framework.Forms
 			Caret caret = textAreaControl.Caret;
 
 			int offset;
+			int length = value.Length;
 
 			if (regularExpression)
 			{
@@ -2451,6 +2452,7 @@ namespace LORREVEX.Framework.Forms
 				if (match.Value != string.Empty)
 				{
 					offset = match.Index;
+					length = match.Length;
 				}
 				else
 				{
@@ -2466,7 +2468,7 @@ namespace LORREVEX.Framework.Forms
 			if (offset >= 0)
 			{
 				TextLocation begin = document.OffsetToPosition(offset);
-				TextLocation end = document.OffsetToPosition(offset + value.Length);
+				TextLocation end = document.OffsetToPosition(offset + length);
 
 				textAreaControl.JumpTo(end.Line, end.Column, false);
 				textAreaControl.SelectionManager.SetSelection(new TextLocation(begin.Column, begin.Line), new TextLocation(end.Column, end.Line));
@@ -2505,15 +2507,24 @@ namespace LORREVEX.Framework.Forms
 		}
 
 		/// <summary>
-		/// The menu item's own shortcut is cleared while the keystroke is sent, so that the sent
-		/// keys reach the editor instead of firing this menu item again. It is restored afterwards.
+		/// Does what the keystroke would do on the editor that opened the menu. Sending the keys
+		/// with SendKeys does not reach the editor under Mono.
 		/// </summary>
 		private static void SendWait(string keys, ToolStripMenuItem toolStripMenuItem)
 		{
-			System.Windows.Forms.Keys shortcutKeys = toolStripMenuItem.ShortcutKeys;
-			toolStripMenuItem.ShortcutKeys = Keys.None;
-			System.Windows.Forms.SendKeys.SendWait(keys);
-			toolStripMenuItem.ShortcutKeys = shortcutKeys;
+			TextBoxBase editor = (TextBoxBase)((ContextMenuStrip)toolStripMenuItem.Owner).SourceControl;
+			switch (keys)
+			{
+				case "^c": editor.Copy(); break;
+				case "^v": editor.Paste(); break;
+				case "^x": editor.Cut(); break;
+				case "^a": editor.SelectAll(); break;
+				case "{DEL}":
+					if (editor.SelectionLength == 0)
+						editor.SelectionLength = 1;
+					editor.SelectedText = string.Empty;
+					break;
+			}
 		}
 	#endregion
 

@@ -350,7 +350,7 @@ namespace LORREVEX.Framework.Forms
 			{
 				count++;
 				if (query == false)
-					SetValue(this, name, value);
+					SetValue(this, attribute, value);
 			}
 			else
 			{
@@ -394,7 +394,7 @@ namespace LORREVEX.Framework.Forms
 				{
 					case "ClearItems":
 						Type type = control.GetType();
-						PropertyInfo pi = type.GetProperty("Items");
+						PropertyInfo pi = Array.Find(type.GetProperties(), p => p.Name == "Items");
 						if (pi == null)
 							throw new Exception("Property not found: Items");
 
@@ -407,13 +407,13 @@ namespace LORREVEX.Framework.Forms
 
 					case "AddItem":
 						type = control.GetType();
-						pi = type.GetProperty("Items");
+						pi = Array.Find(type.GetProperties(), p => p.Name == "Items");
 						if (pi == null)
 							throw new Exception("Property not found: Items");
 
-						// GetMethod by name alone throws AmbiguousMatchException if the Items type
-						// has more than one public Add.
-						mi = pi.PropertyType.GetMethod("Add");
+						// Items is found by name in the list, as GetProperty fails where a control
+						// hides it (CheckedListBox), and Add(object) is the one of several Adds.
+						mi = pi.PropertyType.GetMethod("Add", new[] { typeof(object) });
 						if (mi == null)
 							throw new Exception("Method not found: Add");
 
@@ -524,7 +524,7 @@ namespace LORREVEX.Framework.Forms
 			{
 				count++;
 				if (query == false)
-					SetEvent(this, name);
+					SetEvent(this, attribute);
 			}
 			else
 			{
@@ -557,7 +557,7 @@ namespace LORREVEX.Framework.Forms
 			{
 				case "ClearItems":
 					Type type = control.GetType();
-					PropertyInfo pi = type.GetProperty("Items");
+					PropertyInfo pi = Array.Find(type.GetProperties(), p => p.Name == "Items");
 					if (pi == null)
 						throw new Exception("Property not found: Items");
 
@@ -792,6 +792,7 @@ namespace LORREVEX.Framework.Forms
 					control.GetType() == typeof(LORREVEXPanel) ||
 					control.GetType() == typeof(GroupBox) ||
 					control.GetType() == typeof(SplitContainer) ||
+					control.GetType() == typeof(SplitterPanel) ||
 					control.GetType() == typeof(TableLayoutPanel))
 				{
 					// Look through all panels

@@ -11,6 +11,8 @@ namespace LORREVEX.Framework.Options
 			GeneralOptions = new GeneralOptions();
 			MainFormLayout = new MainFormLayout();
 			TraceOptions = new TraceOptions();
+			ScriptEngineOptions = new ScriptEngineOptions();
+			UserScreenOptions = new[] { new UserScreenOptions() };
 		}
 
 		public GeneralOptions GeneralOptions { get; set; }
@@ -18,5 +20,12 @@ namespace LORREVEX.Framework.Options
 		public MainFormLayout MainFormLayout { get; set; }
 
 		public TraceOptions TraceOptions { get; set; }
+
+		public ScriptEngineOptions ScriptEngineOptions { get; set; }
+
+		/// <summary>
+		/// One entry a user screen.
+		/// </summary>
+		public UserScreenOptions[] UserScreenOptions { get; set; }
 	}
 }

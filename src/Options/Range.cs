@@ -16,13 +16,13 @@ namespace LORREVEX.Framework.Options
 		private double myMinimum;
 		private string myName;
 		private string myUnit;
-		private double myFactor;
-		private bool   myEnabled;
-		private bool   myReference;
+		private double myFactor = 1;
+		private bool   myEnabled = true;
+		private bool   myReference = true;
 
 		/// <summary>
 		/// Neither this constructor nor the six-argument one sets Factor, Enabled or Reference, so
-		/// they stay at 0.0 and false.
+		/// they keep their defaults 1, true and true.
 		/// </summary>
 		public Range()
 		{

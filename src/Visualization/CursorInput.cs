@@ -202,15 +202,15 @@ namespace LORREVEX.Framework.Visualization
         scaling  = scaleTotal;
         // On a log axis the channel factor is added as its log10 instead of being multiplied in.
         shifting = Math.Log10(dataDisplay.ScaleFactor[channelIndex]) +
-          (dataDisplay.AmplitudeMinimum * scaleTotal -
-          dataDisplay.AmplitudeScaleMinimum);
+          (dataDisplay.AmplitudeScaleMinimum -
+          dataDisplay.AmplitudeMinimum * scaleTotal);
       }
       else
       {
         // With scaleTotal 10, factor 2 and both minimums 0, scaling is 20 and shifting is 0.
         scaling  = dataDisplay.ScaleFactor[channelIndex] * scaleTotal;
-        shifting = dataDisplay.AmplitudeMinimum * scaleTotal -
-          dataDisplay.AmplitudeScaleMinimum;
+        shifting = dataDisplay.AmplitudeScaleMinimum -
+          dataDisplay.AmplitudeMinimum * scaleTotal;
       }
     }
 

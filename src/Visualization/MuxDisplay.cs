@@ -403,6 +403,7 @@ namespace LORREVEX.Framework.Visualization
       testMode         = TestMode.None;
       rows             = 8;
       columns          = 8;
+      CreateMuxDisplay(false);
     }
 
     /// <summary>

@@ -261,25 +261,25 @@ namespace LORREVEX.Framework.Visualization
 
 
         /// <summary>
-        /// Load DataDisplayData from file 
+        /// Load XyDataDisplayData from file 
         /// </summary>
         /// <param name="fileName">The full path name of the file</param>
-        /// <returns>If the file does not exist, return a new DataDisplayData</returns>
-        public static DataDisplayData LoadXml(string fileName)
+        /// <returns>If the file does not exist, return a new XyDataDisplayData</returns>
+        public static XyDataDisplayData LoadXml(string fileName)
         {
-            DataDisplayData loadInfo;
+            XyDataDisplayData loadInfo;
             if (File.Exists(fileName))
             {
-                XmlSerializer serializer = new XmlSerializer(typeof(DataDisplayData));
+                XmlSerializer serializer = new XmlSerializer(typeof(XyDataDisplayData));
                 XmlTextReader reader = new XmlTextReader(fileName);
                 reader.XmlResolver = null;
                 loadInfo =
-                    (DataDisplayData)serializer.Deserialize(reader);
+                    (XyDataDisplayData)serializer.Deserialize(reader);
                 reader.Close();
             }
             else
             {
-                loadInfo = new DataDisplayData();
+                loadInfo = new XyDataDisplayData();
             }
             return loadInfo;
         }
@@ -300,25 +300,25 @@ namespace LORREVEX.Framework.Visualization
             writer.Close();
         }
         /// <summary>
-        /// Load a file to DataDisplayData. The file is in binary and compressed format
+        /// Load a file to XyDataDisplayData. The file is in binary and compressed format
         /// </summary>
         /// <param name="fileName">The full path name of the file</param>
-        public static DataDisplayData LoadBinary(string fileName)
+        public static XyDataDisplayData LoadBinary(string fileName)
         {
 
-            DataDisplayData loadInfo;
+            XyDataDisplayData loadInfo;
             if (System.IO.File.Exists(fileName))
             {
                 BinaryFormatter bf = new BinaryFormatter();
                 System.IO.Stream stream = new System.IO.FileStream(fileName, System.IO.FileMode.Open);
                 System.IO.Compression.GZipStream decompressionStream = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Decompress);
-                loadInfo = (DataDisplayData)bf.Deserialize(decompressionStream);
+                loadInfo = (XyDataDisplayData)bf.Deserialize(decompressionStream);
                 decompressionStream.Close();
                 stream.Close();
             }
             else
             {
-                loadInfo = new DataDisplayData();
+                loadInfo = new XyDataDisplayData();
             }
 
             return loadInfo;

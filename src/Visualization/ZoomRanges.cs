@@ -4,6 +4,7 @@ namespace LORREVEX.Framework.Visualization
 	/// Plain settings holder for one chart axis; setters store values as given, so Minimum may
 	/// exceed Maximum and nothing ties the amplitude limits to the scale limits.
 	/// </summary>
+	[System.Serializable]
 	public class ZoomRanges
 	{
 		private double amplitudeMaximum;

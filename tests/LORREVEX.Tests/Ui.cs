@@ -1,8 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using LORREVEX.Forms;
+using LORREVEX.Options;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -21,6 +24,9 @@ namespace LORREVEX.Tests
 			{
 				try { body(); }
 				catch (Exception e) { failure = e; }
+				// A failed test must not leave its windows to the next one.
+				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray())
+					form.Close();
 			});
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
@@ -41,6 +47,65 @@ namespace LORREVEX.Tests
 				Thread.Sleep(20);
 			}
 			return condition();
+		}
+
+		/// <summary>
+		/// Answers the next file dialog (Mono's own form) with the given file name, as a user
+		/// typing it and pressing the dialog's button would.
+		/// </summary>
+		public static void AnswerFileDialog(string fileName)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+			timer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+				if (dialog == null)
+					return;
+				timer.Stop();
+				Label label = dialog.Controls.OfType<Label>().First(l => l.Text == "File name:");
+				dialog.Controls.OfType<ComboBox>().First(c => c.Top == label.Top).Text = fileName;
+				dialog.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+			};
+			timer.Start();
+		}
+
+		/// <summary>
+		/// The control of that name below root, at any depth.
+		/// </summary>
+		public static Control Find(Control root, string name)
+		{
+			foreach (Control control in root.Controls)
+			{
+				Control found = control.Name == name ? control : Find(control, name);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Starts ZENDARO as its Main does, on this thread, with options written beforehand into
+		/// a fresh data folder, and shows its main window.
+		/// </summary>
+		public static ZendaroMainForm StartProgram(Action<ZendaroOptionsData> configure = null)
+		{
+			NewDataFolder();
+			ZendaroProgram program = new ZendaroProgram(new string[0]);
+			if (configure != null)
+				WriteOptions(program, configure);
+			ZendaroMainForm mainForm = (ZendaroMainForm)program.CreateMainForm();
+			mainForm.Show();
+			Application.DoEvents();
+			return mainForm;
+		}
+
+		public static void WriteOptions(ZendaroProgram program, Action<ZendaroOptionsData> configure)
+		{
+			ZendaroOptionsData options = new ZendaroOptionsData();
+			options.CommunicationOptions.RemotePort = 1;
+			configure(options);
+			Directory.CreateDirectory(program.DataPath);
+			options.SaveToFile(program.OptionsFileName);
 		}
 
 		/// <summary>

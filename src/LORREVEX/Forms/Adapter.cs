@@ -492,7 +492,7 @@ namespace LORREVEX.Forms
                       }
                       else
                       {
-                        Logger.Log(GetType().ToString(), LogLevel.Error, "Receive empty serial number");
+                        Logger.Log(GetType().ToString(), LogLevel.Error, "Receive empty status");
                       }
                       break;
                     case "s_machine":

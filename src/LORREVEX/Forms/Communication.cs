@@ -266,7 +266,9 @@ namespace LORREVEX.Forms
 							{
 								byte[] buffer = new byte[1];
 
-								client.Receive(buffer);
+								// A peer that closed the connection gives no more bytes.
+								if (client.Receive(buffer) == 0)
+									break;
 
 								// a leading blank or special character like line break, tab is dropped
 								if (buffer[0] == ' ' || buffer[0] == '\r' || buffer[0] == '\n' || buffer[0] == '\t')

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using LORREVEX.Framework.TextEditor.Src.Document;
+using LineManager = LORREVEX.Framework.TextEditor.Src.Document.LineManager;
 
 namespace LORREVEX.Framework.TextEditor.Src.Actions
 {

@@ -4,4 +4,10 @@ using LORREVEX.Framework.TextEditor.Src.Gui;
 
 namespace LORREVEX.Framework.TextEditor.Src.Gui
 {
+	/// <summary>
+	/// Only named by the margin events; this editor draws no margins.
+	/// </summary>
+	public abstract class AbstractMargin
+	{
+	}
 }

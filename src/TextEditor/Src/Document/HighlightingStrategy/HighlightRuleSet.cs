@@ -2,4 +2,10 @@ using LORREVEX.Framework.TextEditor.Src.Document.HighlightingStrategy.SyntaxMode
 
 namespace LORREVEX.Framework.TextEditor.Src.Document.HighlightingStrategy
 {
+	/// <summary>
+	/// Only named by the highlighting interfaces.
+	/// </summary>
+	public class HighlightRuleSet
+	{
+	}
 }

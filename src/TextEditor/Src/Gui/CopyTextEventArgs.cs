@@ -1,0 +1,11 @@
+using System;
+
+namespace LORREVEX.Framework.TextEditor.Src.Gui
+{
+	/// <summary>
+	/// Only named by CopyTextEventHandler.
+	/// </summary>
+	public class CopyTextEventArgs : EventArgs
+	{
+	}
+}
