@@ -17,6 +17,7 @@ namespace LORREVEX.Framework
 	public class Program
 	{
 		private readonly string[] args;
+		private string dataPath;
 		private readonly List<KeyValuePair<string, string>> presetList = new List<KeyValuePair<string, string>>();
 
 		/// <summary>
@@ -47,17 +48,20 @@ namespace LORREVEX.Framework
 
 		/// <summary>
 		/// Folder of the options, the base script and the log: the application data folder of
-		/// the user, in a folder named after the main form's assembly title.
+		/// the user, in a folder named after the main form's assembly title. It is fixed on first
+		/// use (after the derived constructor has set MainFormType).
 		/// </summary>
 		public string DataPath
 		{
 			get
 			{
+				if (dataPath != null)
+					return dataPath;
 				string title = MainFormType.Assembly.GetName().Name;
 				object[] attributes = MainFormType.Assembly.GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
 				if (attributes.Length > 0 && ((AssemblyTitleAttribute)attributes[0]).Title != string.Empty)
 					title = ((AssemblyTitleAttribute)attributes[0]).Title;
-				return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), title);
+				return dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), title);
 			}
 		}
 

@@ -18,6 +18,7 @@ namespace LORREVEX.Framework.Forms
 	{
 		private readonly List<DockForm> dockForms = new List<DockForm>();
 		private readonly List<ToolStripItem> userScreenMenuItems = new List<ToolStripItem>();
+		private readonly List<ToolStripItem> reportViewMenuItems = new List<ToolStripItem>();
 		private bool formsInitialized;
 		private bool forceClose;
 
@@ -39,7 +40,6 @@ namespace LORREVEX.Framework.Forms
 			InitializeComponent();
 			Logger = new Logger.Logger(Path.Combine(program.DataPath, "Log.txt"));
 			AddPresetMenuItems();
-			ApplyLayout();
 		}
 		#endregion
 
@@ -120,6 +120,7 @@ namespace LORREVEX.Framework.Forms
 			if (!formsInitialized && Program != null)
 			{
 				formsInitialized = true;
+				ApplyLayout();
 				CreateForms();
 			}
 		}
@@ -137,6 +138,7 @@ namespace LORREVEX.Framework.Forms
 			AddDockForm(ScriptEngine, scriptEditorToolStripMenuItem);
 			CreateUserScreens();
 			InitializeForms();
+			CreateReportViews();
 			LoadDockContent(OptionsData.MainFormLayout.DockContent);
 		}
 
@@ -159,6 +161,26 @@ namespace LORREVEX.Framework.Forms
 				userScreenMenuItems.AddRange(new ToolStripItem[] { new ToolStripSeparator(), screenItem, designItem });
 			}
 			windowsToolStripMenuItem.DropDownItems.AddRange(userScreenMenuItems.ToArray());
+		}
+
+		/// <summary>
+		/// One window for each report view in the options, after the application's windows, so
+		/// that a refresh collects the report data of every window made before it.
+		/// </summary>
+		private void CreateReportViews()
+		{
+			foreach (ToolStripItem item in reportViewMenuItems)
+				windowsToolStripMenuItem.DropDownItems.Remove(item);
+			reportViewMenuItems.Clear();
+			List<LORREVEXForm> lorrevexForms = new List<LORREVEXForm>(dockForms);
+			for (int i = 0; i < OptionsData.ReportViewOptions.Length; i++)
+			{
+				ReportView reportView = new ReportView(Logger, OptionsData.ReportViewOptions[i], lorrevexForms, i, this);
+				ToolStripMenuItem reportItem = new ToolStripMenuItem(reportView.Text);
+				AddDockForm(reportView, reportItem);
+				reportViewMenuItems.AddRange(new ToolStripItem[] { new ToolStripSeparator(), reportItem });
+			}
+			windowsToolStripMenuItem.DropDownItems.AddRange(reportViewMenuItems.ToArray());
 		}
 
 		/// <summary>

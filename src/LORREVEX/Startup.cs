@@ -1,4 +1,5 @@
 using System;
+using LORREVEX.ZENDARO;
 
 namespace LORREVEX
 {
@@ -7,10 +8,17 @@ namespace LORREVEX
   /// </summary>
   static class Startup
   {
+    /// <summary>
+    /// COM starts the program with -Embedding: it then serves ZendaroComServerObject until the
+    /// last client lets go; otherwise the main window runs.
+    /// </summary>
     [STAThread]
     static void Main(string[] args)
     {
-      new ZendaroProgram(args).Run();
+      if (Array.Exists(args, a => a.Equals("-Embedding", StringComparison.OrdinalIgnoreCase) || a.Equals("/Embedding", StringComparison.OrdinalIgnoreCase)))
+        ZendaroComServer.Instance.Run();
+      else
+        new ZendaroProgram(args).Run();
     }
   }
 }

@@ -13,6 +13,7 @@ namespace LORREVEX.Framework.Options
 			TraceOptions = new TraceOptions();
 			ScriptEngineOptions = new ScriptEngineOptions();
 			UserScreenOptions = new[] { new UserScreenOptions() };
+			ReportViewOptions = new[] { new ReportViewOptions() };
 		}
 
 		public GeneralOptions GeneralOptions { get; set; }
@@ -27,5 +28,10 @@ namespace LORREVEX.Framework.Options
 		/// One entry a user screen.
 		/// </summary>
 		public UserScreenOptions[] UserScreenOptions { get; set; }
+
+		/// <summary>
+		/// One entry a report view.
+		/// </summary>
+		public ReportViewOptions[] ReportViewOptions { get; set; }
 	}
 }

@@ -14,14 +14,9 @@ namespace LORREVEX.Tests
 {
 	public class ScriptTests
 	{
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
 		private static string[] TraceLines(ScriptEngine engine)
 		{
-			ListView list = (ListView)Field<Control>(Field<Control>(engine, "traceBox"), "traceView").Controls[0];
+			ListView list = (ListView)Ui.Field<Control>(Ui.Field<Control>(engine, "traceBox"), "traceView").Controls[0];
 			return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
 		}
 
@@ -33,7 +28,7 @@ namespace LORREVEX.Tests
 				ZendaroMainForm mainForm = Ui.StartProgram();
 				ScriptEngine engine = mainForm.ScriptEngine;
 				engine.MainMenuItem.PerformClick();
-				TextEditorControl editor = Field<TextEditorControl>(engine, "dutTextEditorControl");
+				TextEditorControl editor = Ui.Field<TextEditorControl>(engine, "dutTextEditorControl");
 
 				engine.ScriptText = "public override void Main()\r\n{\r\n  Debug(undefinedName);\r\n}";
 				Assert.False(engine.CreateScript(false, true));
@@ -44,8 +39,8 @@ namespace LORREVEX.Tests
 				engine.RunScript();
 				Assert.True(Ui.WaitFor(() => TraceLines(engine).Any(l => l.EndsWith(" hello"))));
 
-				Field<Control>(engine, "debugInputTextBox").Text = "Debug(1+2)";
-				((Button)Field<Control>(engine, "debugButton")).PerformClick();
+				Ui.Field<Control>(engine, "debugInputTextBox").Text = "Debug(1+2)";
+				((Button)Ui.Field<Control>(engine, "debugButton")).PerformClick();
 				Assert.True(Ui.WaitFor(() => TraceLines(engine).Any(l => l.EndsWith(" 3"))));
 
 				Assert.Equal("abab", engine.RunScriptByName("Twice", false, "ab"));
@@ -76,7 +71,7 @@ namespace LORREVEX.Tests
 			{
 				ZendaroMainForm mainForm = Ui.StartProgram();
 				ScriptEngine engine = mainForm.ScriptEngine;
-				TextEditorControl editor = Field<TextEditorControl>(engine, "dutTextEditorControl");
+				TextEditorControl editor = Ui.Field<TextEditorControl>(engine, "dutTextEditorControl");
 				engine.ScriptText = "// aXXXc and abc\n// abc again";
 				editor.ActiveTextAreaControl.JumpTo(0);
 
@@ -109,7 +104,7 @@ namespace LORREVEX.Tests
 				engine.SaveScript();
 				Assert.EndsWith("// saved\n", File.ReadAllText(saved));
 
-				Field<TextEditorControl>(engine, "baseTextEditorControl").Text = "public int FromBase() { return 5; }";
+				Ui.Field<TextEditorControl>(engine, "baseTextEditorControl").Text = "public int FromBase() { return 5; }";
 				Assert.Equal("public int FromBase() { return 5; }", File.ReadAllText(Path.Combine(mainForm.Program.DataPath, "ZENDAROMonitorBaseScript.cs")));
 				Assert.Equal("5", engine.RunScriptByName("FromBase", false));
 				mainForm.ForceClose();

@@ -70,6 +70,29 @@ namespace LORREVEX.Tests
 		}
 
 		/// <summary>
+		/// A private field of a window, such as one of its controls.
+		/// </summary>
+		public static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+		}
+
+		/// <summary>
+		/// An item of the main menu, by the texts of its path.
+		/// </summary>
+		public static ToolStripMenuItem MenuItem(Form form, params string[] path)
+		{
+			ToolStripItemCollection items = form.MainMenuStrip.Items;
+			ToolStripMenuItem item = null;
+			foreach (string text in path)
+			{
+				item = items.OfType<ToolStripMenuItem>().First(i => i.Text == text);
+				items = item.DropDownItems;
+			}
+			return item;
+		}
+
+		/// <summary>
 		/// The control of that name below root, at any depth.
 		/// </summary>
 		public static Control Find(Control root, string name)
