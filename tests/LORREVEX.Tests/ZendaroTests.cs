@@ -87,7 +87,7 @@ namespace LORREVEX.Tests
 					library.Items[1].Selected = true;
 					Ui.Field<ToolStripMenuItem>(communication, "sendToolStripMenuItem").PerformClick();
 					Assert.Equal("two", Text(communication, "nameTextBox"));
-					Assert.Equal(2, peer.Telegrams.Count(t => t.Contains("<PING />")));
+					Assert.True(Ui.WaitFor(() => peer.Telegrams.Count(t => t.Contains("<PING />")) == 2));
 					mainForm.ForceClose();
 				});
 		}
