@@ -61,13 +61,15 @@ namespace LORREVEX.Tests
 			WithRemote((mainForm, remote) =>
 			{
 				mainForm.Invoke((MethodInvoker)delegate
-			{
+				{
 					mainForm.ScriptEngine.ScriptText = "public double Counter = 7;\npublic string Name() { return \"ZENDARO\"; }\npublic void Step() { Counter++; }";
-			});
-			Assert.Equal(7, remote.GetValue("Script.Counter"));
-			remote.SetEvent("Script.Step");
-			Assert.Equal(8, remote.GetValue("Script.Counter"));
-			Assert.Equal("ZENDARO", remote.Script.RunUserScriptByNameNoParameter("Name", false));
+				});
+				Assert.Equal(7, remote.GetValue("Script.Counter"));
+				remote.SetEvent("Script.Step");
+				Assert.Equal(8, remote.GetValue("Script.Counter"));
+				remote.SetValue("Script.Counter", "42");
+				Assert.Equal(42, remote.GetValue("Script.Counter"));
+				Assert.Equal("ZENDARO", remote.Script.RunUserScriptByNameNoParameter("Name", false));
 			});
 		}
 
