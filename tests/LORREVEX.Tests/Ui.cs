@@ -51,10 +51,13 @@ namespace LORREVEX.Tests
 
 		/// <summary>
 		/// Answers the next file dialog (Mono's own form) with the given file name, as a user
-		/// typing it and pressing the dialog's button would.
+		/// typing it and pressing the dialog's button would. The dialog opens on the last folder
+		/// it used or else on the desktop folder, and stops with a message box when that is gone,
+		/// as on a machine without a desktop; so the desktop folder is made.
 		/// </summary>
 		public static void AnswerFileDialog(string fileName)
 		{
+			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
 			timer.Tick += delegate
 			{
