@@ -17,8 +17,7 @@ namespace LORREVEX.Framework.Forms
 	public partial class MainForm : Form
 	{
 		private readonly List<DockForm> dockForms = new List<DockForm>();
-		private readonly List<ToolStripItem> userScreenMenuItems = new List<ToolStripItem>();
-		private readonly List<ToolStripItem> reportViewMenuItems = new List<ToolStripItem>();
+		private readonly List<ToolStripItem> optionsMenuItems = new List<ToolStripItem>();
 		private bool formsInitialized;
 		private bool forceClose;
 
@@ -136,6 +135,9 @@ namespace LORREVEX.Framework.Forms
 			AddDockForm(new LogMonitor(Logger), loggingToolStripMenuItem);
 			ScriptEngine = new ScriptEngine(this, OptionsData.ScriptEngineOptions, Program.ScriptType, Program.InterfaceType);
 			AddDockForm(ScriptEngine, scriptEditorToolStripMenuItem);
+			foreach (ToolStripItem item in optionsMenuItems)
+				windowsToolStripMenuItem.DropDownItems.Remove(item);
+			optionsMenuItems.Clear();
 			CreateUserScreens();
 			InitializeForms();
 			CreateReportViews();
@@ -148,9 +150,6 @@ namespace LORREVEX.Framework.Forms
 		/// </summary>
 		private void CreateUserScreens()
 		{
-			foreach (ToolStripItem item in userScreenMenuItems)
-				windowsToolStripMenuItem.DropDownItems.Remove(item);
-			userScreenMenuItems.Clear();
 			for (int i = 0; i < OptionsData.UserScreenOptions.Length; i++)
 			{
 				UserScreen screen = new UserScreen(Logger, Trace, "User screen", OptionsData.UserScreenOptions[i], i, this, ScriptEngine);
@@ -158,9 +157,8 @@ namespace LORREVEX.Framework.Forms
 				ToolStripMenuItem designItem = new ToolStripMenuItem("Design...");
 				designItem.Click += delegate { new Designer(Logger, screen, screenItem, ScriptEngine).Show(this); };
 				AddDockForm(screen, screenItem);
-				userScreenMenuItems.AddRange(new ToolStripItem[] { new ToolStripSeparator(), screenItem, designItem });
+				AddOptionsMenuItems(new ToolStripSeparator(), screenItem, designItem);
 			}
-			windowsToolStripMenuItem.DropDownItems.AddRange(userScreenMenuItems.ToArray());
 		}
 
 		/// <summary>
@@ -169,18 +167,24 @@ namespace LORREVEX.Framework.Forms
 		/// </summary>
 		private void CreateReportViews()
 		{
-			foreach (ToolStripItem item in reportViewMenuItems)
-				windowsToolStripMenuItem.DropDownItems.Remove(item);
-			reportViewMenuItems.Clear();
 			List<LORREVEXForm> lorrevexForms = new List<LORREVEXForm>(dockForms);
 			for (int i = 0; i < OptionsData.ReportViewOptions.Length; i++)
 			{
 				ReportView reportView = new ReportView(Logger, OptionsData.ReportViewOptions[i], lorrevexForms, i, this);
 				ToolStripMenuItem reportItem = new ToolStripMenuItem(reportView.Text);
 				AddDockForm(reportView, reportItem);
-				reportViewMenuItems.AddRange(new ToolStripItem[] { new ToolStripSeparator(), reportItem });
+				AddOptionsMenuItems(new ToolStripSeparator(), reportItem);
 			}
-			windowsToolStripMenuItem.DropDownItems.AddRange(reportViewMenuItems.ToArray());
+		}
+
+		/// <summary>
+		/// Adds Windows-menu items of windows made from the options; CreateForms takes them away
+		/// again before the windows are made anew.
+		/// </summary>
+		private void AddOptionsMenuItems(params ToolStripItem[] items)
+		{
+			optionsMenuItems.AddRange(items);
+			windowsToolStripMenuItem.DropDownItems.AddRange(items);
 		}
 
 		/// <summary>
@@ -271,8 +275,7 @@ namespace LORREVEX.Framework.Forms
 		private void SaveOptions()
 		{
 			UpdateOptions(true);
-			Directory.CreateDirectory(Program.DataPath);
-			Options.SaveToFile(Program.OptionsFileName);
+			AdjustLastLoadedOptions();
 		}
 
 		public void SavePreset(string fileName, bool withLayout)

@@ -16,11 +16,12 @@ namespace LORREVEX.Framework.Logger
 		private readonly object lockObject = new object();
 
 		/// <summary>
-		/// The file and its folder are created on the first line written.
+		/// The folder is made here, the file on the first line written.
 		/// </summary>
 		public Logger(string fileName)
 		{
 			this.fileName = fileName;
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
 			TraceLevel = TraceLevel.Normal;
 		}
 
@@ -58,7 +59,6 @@ namespace LORREVEX.Framework.Logger
 			{
 				try
 				{
-					Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
 					File.AppendAllText(fileName, string.Format("{0:yyyy-MM-dd HH:mm:ss.fff}\t{1}\t{2}\t{3}{4}", time, level, module, message, Environment.NewLine));
 				}
 				catch (IOException)

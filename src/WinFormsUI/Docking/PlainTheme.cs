@@ -208,12 +208,7 @@ namespace LORREVEX.Framework.WinFormsUI.Docking
 
 			protected override int HitTest(Point point)
 			{
-				for (int i = 0; i < Tabs.Count; i++)
-				{
-					if (GetTabBounds(Tabs[i]).Contains(point))
-						return i;
-				}
-				return -1;
+				return Array.FindIndex(TabBounds(), bounds => bounds.Contains(point));
 			}
 
 			public override GraphicsPath GetOutline(int index)
@@ -226,26 +221,37 @@ namespace LORREVEX.Framework.WinFormsUI.Docking
 
 			protected override Rectangle GetTabBounds(Tab tab)
 			{
+				int index = Tabs.IndexOf(tab);
+				return index < 0 ? Rectangle.Empty : TabBounds()[index];
+			}
+
+			/// <summary>
+			/// The tabs side by side, each as wide as its text.
+			/// </summary>
+			private Rectangle[] TabBounds()
+			{
+				Rectangle[] tabBounds = new Rectangle[Tabs.Count];
 				int x = 2;
 				using (Graphics g = CreateGraphics())
 				{
-					foreach (Tab t in Tabs)
+					for (int i = 0; i < tabBounds.Length; i++)
 					{
-						int width = TextRenderer.MeasureText(g, t.Content.DockHandler.TabText, Font).Width + 12;
-						if (t == tab)
-							return new Rectangle(x, 2, width, Height - 2);
+						int width = TextRenderer.MeasureText(g, Tabs[i].Content.DockHandler.TabText, Font).Width + 12;
+						tabBounds[i] = new Rectangle(x, 2, width, Height - 2);
 						x += width;
 					}
 				}
-				return Rectangle.Empty;
+				return tabBounds;
 			}
 
 			protected override void OnPaint(PaintEventArgs e)
 			{
 				e.Graphics.FillRectangle(SystemBrushes.Control, ClientRectangle);
-				foreach (Tab tab in Tabs)
+				Rectangle[] tabBounds = TabBounds();
+				for (int i = 0; i < tabBounds.Length; i++)
 				{
-					Rectangle bounds = GetTabBounds(tab);
+					Tab tab = Tabs[i];
+					Rectangle bounds = tabBounds[i];
 					bool active = tab.Content == DockPane.ActiveContent;
 					e.Graphics.FillRectangle(active ? SystemBrushes.Window : SystemBrushes.ControlLight, bounds);
 					e.Graphics.DrawRectangle(SystemPens.ControlDark, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
