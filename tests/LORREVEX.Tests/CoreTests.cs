@@ -117,7 +117,7 @@ namespace LORREVEX.Tests
 				Assert.True(Ui.WaitFor(() => list.Items.Count == 1));
 				Assert.Equal("public void Screen_button1_Click()", list.Items[0].Text);
 				list.Items[0].Selected = true;
-				typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { System.EventArgs.Empty });
+				Ui.DoubleClick(list);
 
 				Assert.Same(tag, clicked.TraceLine.Tag);
 				form.Close();

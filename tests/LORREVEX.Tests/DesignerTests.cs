@@ -20,38 +20,16 @@ namespace LORREVEX.Tests
 	/// </summary>
 	public class DesignerTests
 	{
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
-		private static void DoubleClick(Control control)
-		{
-			typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-		}
-
-		private static ToolStripMenuItem WindowsItem(MainForm mainForm, string text)
-		{
-			ToolStripMenuItem windows = (ToolStripMenuItem)mainForm.MainMenuStrip.Items["windowsToolStripMenuItem"];
-			return windows.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == text);
-		}
-
 		/// <summary>
 		/// Answers the next modal window of that type with a click on the named button.
 		/// </summary>
 		private static void Answer(string formType, string button, Action<Form> fill = null)
 		{
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += delegate
+			Ui.Answer(formType, form =>
 			{
-				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType);
-				if (form == null)
-					return;
-				timer.Stop();
 				fill?.Invoke(form);
 				form.Controls.OfType<Button>().First(b => b.Name == button || b.Text == button).PerformClick();
-			};
-			timer.Start();
+			});
 		}
 
 		/// <summary>
@@ -59,16 +37,16 @@ namespace LORREVEX.Tests
 		/// </summary>
 		private static Designer NewForm(MainForm mainForm, string title)
 		{
-			WindowsItem(mainForm, "Design...").PerformClick();
+			Ui.MenuItem(mainForm, "Windows", "Design...").PerformClick();
 			Designer designer = mainForm.OwnedForms.OfType<Designer>().Single();
-			Answer("EnterDesignerFormName", "okButton", f => Field<TextBox>(f, "formTitleTextBox").Text = title);
+			Answer("EnterDesignerFormName", "okButton", f => Ui.Field<TextBox>(f, "formTitleTextBox").Text = title);
 			Edit(designer, "new");
 			return designer;
 		}
 
 		private static IDesignerHost Host(Designer designer)
 		{
-			return Field<HostControl>(designer, "hostControl").DesignerHost;
+			return Ui.Field<HostControl>(designer, "hostControl").DesignerHost;
 		}
 
 		private static Control Designed(Designer designer, string name)
@@ -78,9 +56,9 @@ namespace LORREVEX.Tests
 
 		private static void AddTool(Designer designer, string name)
 		{
-			TreeView tree = Field<Toolbox>(designer, "toolbox").Controls.OfType<TreeView>().First();
+			TreeView tree = Ui.Field<Toolbox>(designer, "toolbox").Controls.OfType<TreeView>().First();
 			tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Text == name);
-			DoubleClick(tree);
+			Ui.DoubleClick(tree);
 		}
 
 		private static void Select(Designer designer, string name)
@@ -93,7 +71,7 @@ namespace LORREVEX.Tests
 		/// </summary>
 		private static void SetInGrid(Designer designer, string label, object value)
 		{
-			GridItem item = Field<PropertyGrid>(designer, "propertyGrid").SelectedGridItem;
+			GridItem item = Ui.Field<PropertyGrid>(designer, "propertyGrid").SelectedGridItem;
 			while (item.Parent != null)
 				item = item.Parent;
 			item = item.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == label);
@@ -102,7 +80,7 @@ namespace LORREVEX.Tests
 
 		private static void Edit(Designer designer, string item, string suffix = "")
 		{
-			Field<ToolStripMenuItem>(designer, item + "ToolStripMenuItem" + suffix).PerformClick();
+			Ui.Field<ToolStripMenuItem>(designer, item + "ToolStripMenuItem" + suffix).PerformClick();
 		}
 
 		private static string Names(Designer designer)
@@ -115,7 +93,7 @@ namespace LORREVEX.Tests
 		/// </summary>
 		private static string Xml(Designer designer)
 		{
-			object surface = typeof(HostControl).GetProperty("HostSurface").GetValue(Field<HostControl>(designer, "hostControl"), null);
+			object surface = typeof(HostControl).GetProperty("HostSurface").GetValue(Ui.Field<HostControl>(designer, "hostControl"), null);
 			object loader = surface.GetType().GetProperty("BasicDesignerLoader").GetValue(surface, null);
 			return (string)loader.GetType().GetMethod("SaveToString").Invoke(loader, null);
 		}
@@ -162,21 +140,21 @@ namespace LORREVEX.Tests
 				Ui.AnswerFileDialog(file);
 				Edit(designer, "save");
 				Assert.Equal(xml, File.ReadAllText(file));
-				HostControl exported = Field<HostControl>(designer, "hostControl");
+				HostControl exported = Ui.Field<HostControl>(designer, "hostControl");
 				Ui.AnswerFileDialog(file);
 				Edit(designer, "load");
-				Assert.NotSame(exported, Field<HostControl>(designer, "hostControl"));
+				Assert.NotSame(exported, Ui.Field<HostControl>(designer, "hostControl"));
 				Assert.Equal(xml, Xml(designer));
 
-				UserScreen screen = Field<UserScreen>(designer, "screen");
+				UserScreen screen = Ui.Field<UserScreen>(designer, "screen");
 				Edit(designer, "save", "1");
 				Assert.True(designer.IsDisposed);
 				Assert.Equal(xml, screen.GetContent());
 				Assert.Equal("Panel A", screen.Text);
-				Assert.NotNull(WindowsItem(mainForm, "Panel A"));
+				Assert.NotNull(Ui.MenuItem(mainForm, "Windows", "Panel A"));
 				Assert.Equal("Go", Ui.Find(screen, "Button2").Text);
 
-				WindowsItem(mainForm, "Design...").PerformClick();
+				Ui.MenuItem(mainForm, "Windows", "Design...").PerformClick();
 				designer = mainForm.OwnedForms.OfType<Designer>().Single();
 				TypeDescriptor.GetProperties(Designed(designer, "Button1"))["Text"].SetValue(Designed(designer, "Button1"), "Stop");
 				bool asked = false;
@@ -197,13 +175,13 @@ namespace LORREVEX.Tests
 				ZendaroMainForm mainForm = Ui.StartProgram();
 				Designer designer = NewForm(mainForm, "Panel A");
 				AddTool(designer, "Button");
-				ListView list = (ListView)Field<Control>(Field<Control>(designer, "traceBox"), "traceView").Controls[0];
+				ListView list = Ui.TraceList(designer);
 				Func<string, ListViewItem> line = text => list.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == text);
 				Assert.True(Ui.WaitFor(() => line("public void Panel_A_Button1_Click()") != null));
 				Assert.NotNull(line("SetValue(\"Panel A.Button1.Text\", \"Button1\")"));
 
 				line("public void Panel_A_Button1_Click()").Selected = true;
-				DoubleClick(list);
+				Ui.DoubleClick(list);
 				Assert.Contains("public void Panel_A_Button1_Click()", mainForm.ScriptEngine.ScriptText);
 
 				Answer("MessageBoxForm", "No");
@@ -218,7 +196,7 @@ namespace LORREVEX.Tests
 			Ui.Run(() =>
 			{
 				ZendaroMainForm mainForm = Ui.StartProgram();
-				WindowsItem(mainForm, "User screen 1").PerformClick();
+				Ui.MenuItem(mainForm, "Windows", "User screen 1").PerformClick();
 				UserScreen screen = mainForm.DockPanel.Contents.OfType<UserScreen>().Single();
 				screen.SetContent(@"<Object type=""System.Windows.Forms.Form"" name=""Form1"">
 <Property name=""Text"">Panel B</Property>
@@ -227,7 +205,7 @@ namespace LORREVEX.Tests
 <Property name=""Items""><Item>a</Item><Item>b</Item></Property><Property name=""Location"">0, 40</Property></Object>
 <Object type=""LORREVEX.Framework.Controls.LORREVEXDataGridView"" name=""DataGridView1""><Property name=""Location"">0, 140</Property></Object>
 </Object>");
-				Assert.NotNull(WindowsItem(mainForm, "Panel B"));
+				Assert.NotNull(Ui.MenuItem(mainForm, "Windows", "Panel B"));
 
 				mainForm.SetValue("Panel B.Button1.Text", "Go");
 				Assert.Equal("Go", mainForm.GetString("Panel B.Button1.Text"));

@@ -16,7 +16,7 @@ namespace LORREVEX.Tests
 	{
 		private static string[] TraceLines(ScriptEngine engine)
 		{
-			ListView list = (ListView)Ui.Field<Control>(Ui.Field<Control>(engine, "traceBox"), "traceView").Controls[0];
+			ListView list = Ui.TraceList(engine);
 			return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
 		}
 

@@ -50,26 +50,53 @@ namespace LORREVEX.Tests
 		}
 
 		/// <summary>
-		/// Answers the next file dialog (Mono's own form) with the given file name, as a user
-		/// typing it and pressing the dialog's button would. The dialog opens on the last folder
-		/// it used or else on the desktop folder, and stops with a message box when that is gone,
-		/// as on a machine without a desktop; so the desktop folder is made.
+		/// Answers the next window of that type (a modal one, which blocks the caller) as a user
+		/// would: act fills it in and presses its button.
+		/// </summary>
+		public static void Answer(string formType, Action<Form> act)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+			timer.Tick += delegate
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType);
+				if (form == null)
+					return;
+				timer.Stop();
+				act(form);
+			};
+			timer.Start();
+		}
+
+		/// <summary>
+		/// Answers the next file dialog (Mono's own form) with the given file name. The dialog
+		/// opens on the last folder it used or else on the desktop folder, and stops with a message
+		/// box when that is gone, as on a machine without a desktop; so the desktop folder is made.
 		/// </summary>
 		public static void AnswerFileDialog(string fileName)
 		{
 			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
-			timer.Tick += delegate
+			Answer("DialogForm", dialog =>
 			{
-				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
-				if (dialog == null)
-					return;
-				timer.Stop();
 				Label label = dialog.Controls.OfType<Label>().First(l => l.Text == "File name:");
 				dialog.Controls.OfType<ComboBox>().First(c => c.Top == label.Top).Text = fileName;
 				dialog.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-			};
-			timer.Start();
+			});
+		}
+
+		/// <summary>
+		/// A double-click on a control, as the user's mouse gives it.
+		/// </summary>
+		public static void DoubleClick(Control control)
+		{
+			typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// The list of the trace box of a window (script editor, communication, designer).
+		/// </summary>
+		public static ListView TraceList(Control window)
+		{
+			return (ListView)Field<Control>(Field<Control>(window, "traceBox"), "traceView").Controls[0];
 		}
 
 		/// <summary>

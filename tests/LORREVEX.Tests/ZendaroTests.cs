@@ -101,7 +101,7 @@ namespace LORREVEX.Tests
 			Ui.Run(() =>
 			{
 				ZendaroMainForm mainForm = Ui.StartProgram(o => { o.CommunicationOptions.RemotePort = port; o.CommunicationOptions.AliveCheckInterval = 1; });
-				ListView trace = (ListView)Ui.Field<Control>(Ui.Field<Control>(mainForm.Communication, "traceBox"), "traceView").Controls[0];
+				ListView trace = Ui.TraceList(mainForm.Communication);
 				Assert.True(Ui.WaitFor(() => trace.Items.Cast<ListViewItem>().Any(i => i.Text.Contains("refused"))));
 				using (LinePeer peer = new LinePeer(port))
 					Assert.True(Received(peer, "<ALIVE"));
@@ -140,7 +140,7 @@ namespace LORREVEX.Tests
 					Assert.True(Received(peer, "<ALIVE"));
 					peer.Send("<ZENDARO><LP_IN_POS s_code=\"SN1\"");
 					peer.Drop();
-					ListView trace = (ListView)Ui.Field<Control>(Ui.Field<Control>(mainForm.Communication, "traceBox"), "traceView").Controls[0];
+					ListView trace = Ui.TraceList(mainForm.Communication);
 					Assert.True(Ui.WaitFor(() => trace.Items.Cast<ListViewItem>().Any(i => i.Text.Contains("Read <ZENDARO><LP_IN_POS"))));
 					mainForm.ForceClose();
 				});
@@ -191,17 +191,11 @@ namespace LORREVEX.Tests
 				Ui.Run(() =>
 				{
 					ZendaroMainForm mainForm = Ui.StartProgram();
-					Timer timer = new Timer { Interval = 200 };
-					timer.Tick += delegate
+					Ui.Answer("ZendaroOptionsDialog", dialog =>
 					{
-						ZendaroOptionsDialog dialog = Application.OpenForms.OfType<ZendaroOptionsDialog>().FirstOrDefault();
-						if (dialog == null)
-							return;
-						timer.Stop();
 						((NumericUpDown)Ui.Find(dialog, "remotePortNumericUpDown")).Value = peer.Port;
 						((Button)Ui.Find(dialog, "okButton")).PerformClick();
-					};
-					timer.Start();
+					});
 					Ui.MenuItem(mainForm, "File", "Options...").PerformClick();
 					Assert.Equal(peer.Port, ((ZendaroOptionsData)mainForm.Options).CommunicationOptions.RemotePort);
 					Assert.True(Received(peer, "<ALIVE"));
