@@ -68,6 +68,7 @@ namespace LORREVEX.Framework.Forms {
 			traceView.SetColumns(listViewCaption, listViewColumnLength);
 			infoTextBox.Visible = infoVisible;
 			statusTimer.Enabled = true;
+			EnableButtons();
 		}
 
 		#endregion

@@ -357,6 +357,16 @@ namespace LORREVEX.Framework.Forms
 				e.Cancel = true;
 				Hide();
 			}
+			// Mono does not close owned windows with their owner: the designers close first,
+			// through their own question, and one that stays open keeps the program open.
+			foreach (Designer designer in OwnedForms.OfType<Designer>())
+			{
+				if (!e.Cancel)
+				{
+					designer.Close();
+					e.Cancel = !designer.IsDisposed;
+				}
+			}
 		}
 
 		protected override void OnFormClosed(FormClosedEventArgs e)

@@ -2516,7 +2516,7 @@ namespace LORREVEX.Framework.Forms
 			switch (keys)
 			{
 				case "^c": editor.Copy(); break;
-				case "^v": editor.Paste(); break;
+				case "^v": ((TextEditorControl)editor).Paste(); break;
 				case "^x": editor.Cut(); break;
 				case "^a": editor.SelectAll(); break;
 				case "{DEL}":

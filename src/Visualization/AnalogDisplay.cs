@@ -539,7 +539,7 @@ namespace LORREVEX.Framework.Visualization
             Pen boxPen = new Pen(boxColor, (float)boxWidth);
             Pen mainTicksPen = new Pen(mainTicksColor, (float)mainTicksWidth);
             Pen minorTicksPen = new Pen(minorTicksColor, (float)minorTicksWidth);
-            GraphicsContainer state = graphics.BeginContainer();
+            GraphicsState state = graphics.Save();
             graphics.SmoothingMode = smoothingMode;
             // The origin moves to the dial centre. offset shifts it down when the radius is
             // enlarged for scales under 180 degrees.
@@ -547,9 +547,9 @@ namespace LORREVEX.Framework.Visualization
             // A zero radius means the borders use up the whole width.
             if (outerRadius > 0)
                 graphics.DrawArc(scalePen, (float)(-outerRadius), (float)(-outerRadius), (float)(2 * outerRadius), (float)(2 * outerRadius), (float)(270 - scaleAngle / 2), (float)scaleAngle);
-            // A nested container discards the rotations the loop accumulates, so the next set of
-            // ticks starts from the same origin.
-            GraphicsContainer newState = graphics.BeginContainer();
+            // Restoring the saved state discards the rotations the loop accumulates, so the next set
+            // of ticks starts from the same origin.
+            GraphicsState newState = graphics.Save();
             graphics.SmoothingMode = smoothingMode;
             // Ticks are drawn along the negative x axis, which points to 180 degrees. Rotating by
             // 90 - scaleAngle/2 turns this onto the scale start at 270 - scaleAngle/2, which is
@@ -564,8 +564,8 @@ namespace LORREVEX.Framework.Visualization
                 graphics.DrawLine(minorTicksPen, (float)(-outerRadius - minorTicksOuterLength), 0, (float)(-outerRadius + minorTicksInnerLength), 0);
                 graphics.RotateTransform((float)(scaleAngle / minorTicks));
             }
-            graphics.EndContainer(newState);
-            newState = graphics.BeginContainer();
+            graphics.Restore(newState);
+            newState = graphics.Save();
             graphics.SmoothingMode = smoothingMode;
             graphics.RotateTransform((float)(90 - scaleAngle / 2));
             for (int i = 0; i <= mainTicks; i++)
@@ -573,7 +573,7 @@ namespace LORREVEX.Framework.Visualization
                 graphics.DrawLine(mainTicksPen, (float)(-outerRadius - mainTicksOuterLength), 0, (float)(-outerRadius + mainTicksInnerLength), 0);
                 graphics.RotateTransform((float)(scaleAngle / mainTicks));
             }
-            graphics.EndContainer(newState);
+            graphics.Restore(newState);
             Brush scaleFontBrush = new SolidBrush(scaleFontColor);
             StringFormat scaleStringFormat = new StringFormat();
             scaleStringFormat.Alignment = scaleStringFormat.LineAlignment = StringAlignment.Center;
@@ -583,7 +583,7 @@ namespace LORREVEX.Framework.Visualization
                 // ..., 100.
                 double scaleValue = scaleMinimum + (scaleMaximum - scaleMinimum) / scaleTicks * i;
                 string str = scaleValue.ToString(scaleFormat);
-                newState = graphics.BeginContainer();
+                newState = graphics.Save();
                 graphics.SmoothingMode = smoothingMode;
                 // Rotate to the label's angle, move out along the radius, then undo the rotation
                 // so the text stays upright at that point.
@@ -591,7 +591,7 @@ namespace LORREVEX.Framework.Visualization
                 graphics.TranslateTransform((float)(-(outerRadius + scaleStringDistance)), 0);
                 graphics.RotateTransform(-(float)(i * scaleAngle / scaleTicks + (90 - scaleAngle / 2)));
                 graphics.DrawString(str, scaleFont, scaleFontBrush, 0, 0, scaleStringFormat);
-                graphics.EndContainer(newState);
+                graphics.Restore(newState);
             }
             Brush pointerBrush = new SolidBrush(pointerColor);
             double fontOffset;
@@ -607,7 +607,7 @@ namespace LORREVEX.Framework.Visualization
             graphics.DrawString(unit, scaleFont, scaleFontBrush, 0, (float)(-outerRadius + fontOffset / 2), scaleStringFormat);
             Brush titleFontBrush = new SolidBrush(titleFontColor);
             graphics.DrawString(title, titleFont, titleFontBrush, 0, (float)(-outerRadius + fontOffset / 3), scaleStringFormat);
-            newState = graphics.BeginContainer();
+            newState = graphics.Save();
             graphics.SmoothingMode = smoothingMode;
             if (scaleAngle >= 180)
             {
@@ -622,9 +622,9 @@ namespace LORREVEX.Framework.Visualization
                                     new PointF((float)(fontOffset - outerRadius - innerPointerSpace), (float)pointerWidth), 
                                     new PointF((float)(fontOffset - outerRadius - innerPointerSpace - pointerWidth),0),
                                     new PointF((float)(fontOffset - outerRadius - innerPointerSpace), -(float)pointerWidth)});
-                // The container ends first so the hub circle is drawn unrotated and on top of the
+                // Restored first, so the hub circle is drawn unrotated and on top of the
                 // pointer.
-                graphics.EndContainer(newState);
+                graphics.Restore(newState);
                 graphics.DrawEllipse(scalePen, (float)(-centerSize), (float)(-centerSize), (float)(2 * centerSize), (float)(2 * centerSize));
             }
             else
@@ -635,10 +635,10 @@ namespace LORREVEX.Framework.Visualization
                 graphics.FillPolygon(pointerBrush, new PointF[] { new PointF(-(float)(outerRadius - outerPointerSpace), 0),
                                     new PointF((float)(fontOffset - outerRadius - innerPointerSpace), (float)pointerWidth), 
                                     new PointF((float)(fontOffset - outerRadius - innerPointerSpace), -(float)pointerWidth)});
-                graphics.EndContainer(newState);
+                graphics.Restore(newState);
                 graphics.DrawArc(scalePen, (float)(-innerRadius), (float)(-innerRadius), (float)(2 * innerRadius), (float)(2 * innerRadius), (float)(270 - scaleAngle / 2), (float)scaleAngle);
             }
-            graphics.EndContainer(state);
+            graphics.Restore(state);
             // This is drawn after the transforms are undone. It is inset by half the pen width
             // because the pen is centred on the outline and would otherwise be clipped.
             graphics.DrawRectangle(boxPen, (float)(boxWidth / 2), (float)(boxWidth / 2),

@@ -118,7 +118,7 @@ namespace LORREVEX.Framework.Visualization
           // Minimum..Maximum.
           index1NumericUpDown.Maximum = data-1;
           index2NumericUpDown.Maximum = data-1;
-          channelCursor1NumericUpDown.Maximum = channels + 1;
+          channelCursor1NumericUpDown.Maximum = channels;
                      
           index1NumericUpDown.Value = dataDisplay.Cursor1;
           index2NumericUpDown.Value = dataDisplay.Cursor2;

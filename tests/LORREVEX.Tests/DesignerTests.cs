@@ -159,11 +159,11 @@ namespace LORREVEX.Tests
 				TypeDescriptor.GetProperties(Designed(designer, "Button1"))["Text"].SetValue(Designed(designer, "Button1"), "Stop");
 				bool asked = false;
 				Answer("MessageBoxForm", "Yes", f => asked = f.Text == "Save changes");
-				designer.Close();
+				Ui.MenuItem(mainForm, "File", "Exit").PerformClick();
 				Assert.True(asked);
+				Assert.True(designer.IsDisposed);
+				Assert.True(mainForm.IsClosed);
 				Assert.Contains(">Stop<", screen.GetContent());
-				Assert.Equal("Stop", Ui.Find(screen, "Button1").Text);
-				mainForm.ForceClose();
 			});
 		}
 

@@ -26,6 +26,9 @@ namespace LORREVEX.Tests
 			{
 				Logger logger = new Logger(System.IO.Path.Combine(Ui.NewDataFolder(), "Test.log"));
 				FTDI ftdi = new FTDI(logger, null, "FTDI", new LineOptions { Active = true, Port = "LOOP1", EndOfString = @"\r\n" }, 0);
+				Func<string, bool> enabled = name => Ui.Find(ftdi, name).Enabled;
+				Assert.True(enabled("openButton") && enabled("readButton"));
+				Assert.False(enabled("closeButton") || enabled("writeButton"));
 				ftdi.OpenPort(false);
 				Assert.Equal("Port open (description: Loopback LOOP1, serial number: LOOP1, bytes to read: 0)", Info(ftdi));
 				ftdi.PortWrite(TraceLevel.Normal, "", "hello", "", 0, "");

@@ -125,6 +125,36 @@ namespace LORREVEX.Tests
 		}
 
 		[Fact]
+		public void CopyCutAndPasteInTheEditorGiveExactlyTheTextCopied()
+		{
+			Ui.Run(() =>
+			{
+				ZendaroMainForm mainForm = Ui.StartProgram();
+				ScriptEngine engine = mainForm.ScriptEngine;
+				engine.MainMenuItem.PerformClick();
+				TextEditorControl editor = Ui.Field<TextEditorControl>(engine, "dutTextEditorControl");
+				// What a right click on the editor does before the menu opens (Mono's own member).
+				typeof(ContextMenuStrip).GetMethod("SetSourceControl", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(Ui.Field<ContextMenuStrip>(engine, "contextMenuStrip"), new object[] { editor });
+				editor.Text = "beta \nalpha gamma";
+				editor.Select(0, 5);
+				Ui.Field<ToolStripMenuItem>(engine, "copyToolStripMenuItem").PerformClick();
+				editor.Select(editor.TextLength, 0);
+				Ui.Field<ToolStripMenuItem>(engine, "pasteToolStripMenuItem").PerformClick();
+				Assert.Equal("beta \nalpha gammabeta ", editor.Text);
+
+				editor.Select(0, 5);
+				Ui.Field<ToolStripMenuItem>(engine, "cutToolStripMenuItem").PerformClick();
+				editor.Select(editor.TextLength, 0);
+				Message msg = new Message();
+				typeof(TextEditorControl).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(editor, new object[] { msg, Keys.Control | Keys.V });
+				Assert.Equal("\nalpha gammabeta beta ", editor.Text);
+				mainForm.ForceClose();
+			});
+		}
+
+		[Fact]
 		public void ScriptHelpersConvertMessagesAndRunAsync()
 		{
 			byte[] message = Script.HexStringToMessage("01 [header] 0a FF 7f");

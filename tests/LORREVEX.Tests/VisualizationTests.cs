@@ -23,6 +23,17 @@ namespace LORREVEX.Tests
 			return control;
 		}
 
+		private static string Picture(Control control)
+		{
+			using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
+			using (MemoryStream stream = new MemoryStream())
+			{
+				control.DrawToBitmap(bitmap, new System.Drawing.Rectangle(Point.Empty, control.Size));
+				bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+				return Convert.ToBase64String(stream.ToArray());
+			}
+		}
+
 		private static ToolStripItem MenuItem(Control control, string text)
 		{
 			return control.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == text);
@@ -142,6 +153,7 @@ namespace LORREVEX.Tests
 				}
 				display.FillDisplay(data, 1, 1000.0, new[] { "sin", "ramp" }, string.Empty, false, 0, 0);
 				CursorInput cursor = OpenWindow<CursorInput>(display.DataDisplay, "Cursor...");
+				Assert.Equal(2, ((NumericUpDown)Ui.Find(cursor, "channelCursor1NumericUpDown")).Maximum);
 				((Button)Ui.Find(cursor, "minMax1Button")).PerformClick();
 				Assert.Equal(94, display.DataDisplay.Cursor1);
 				Assert.Equal(157, display.DataDisplay.Cursor2);
@@ -218,8 +230,11 @@ namespace LORREVEX.Tests
 				analog.FindForm().Close();
 
 				AnalogDisplay pointer = Show(new AnalogDisplay(), new Size(200, 200));
-				pointer.SetValue(42, 1);
-				Assert.Equal(42, pointer.Value);
+				pointer.SetValue(42.5, 1);
+				Assert.Equal(42.5, pointer.Value);
+				string dialAt42 = Picture(pointer);
+				pointer.Value = 80;
+				Assert.NotEqual(dialAt42, Picture(pointer));
 				pointer.FindForm().Close();
 			});
 		}

@@ -109,8 +109,21 @@ namespace LORREVEX.Framework.TextEditor.Src.Gui
 			File.WriteAllText(path, Text, Encoding.UTF8);
 		}
 
+		/// <summary>
+		/// Pastes the clipboard's plain text; the RTF that Copy and Cut put there would come back
+		/// with a line break at its end under Mono.
+		/// </summary>
+		public new void Paste()
+		{
+			Paste(DataFormats.GetFormat(DataFormats.UnicodeText));
+		}
+
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
+			if (keyData == (Keys.Control | Keys.V) && !ReadOnly) {
+				Paste();
+				return true;
+			}
 			// Tab indents at the caret instead of leaving the editor.
 			if (keyData == Keys.Tab && !ReadOnly) {
 				SelectedText = ConvertTabsToSpaces ? new string(' ', TabIndent) : "\t";
