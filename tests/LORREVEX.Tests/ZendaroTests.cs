@@ -88,6 +88,11 @@ namespace LORREVEX.Tests
 					Ui.Field<ToolStripMenuItem>(communication, "sendToolStripMenuItem").PerformClick();
 					Assert.Equal("two", Text(communication, "nameTextBox"));
 					Assert.True(Ui.WaitFor(() => peer.Telegrams.Count(t => t.Contains("<PING />")) == 2));
+
+					File.WriteAllText(file, "<MessageHelper />");
+					Ui.AnswerFileDialog(file);
+					Ui.Field<ToolStripMenuItem>(communication, "loadToolStripMenuItem2").PerformClick();
+					Assert.Equal(0, library.Items.Count);
 					mainForm.ForceClose();
 				});
 		}
@@ -172,7 +177,8 @@ namespace LORREVEX.Tests
 					zendaro.RepeatTest();
 					zendaro.RequestStatus();
 					zendaro.TestEnd();
-					foreach (string telegram in new[] { "<LP_TESTER_ERROR s_machine=\"ICT\" s_errornumber=\"5\"", "<LP_RETEST", "<REQ_STATE", "<LP_TEST_ENDED" })
+					zendaro.Receive(LORREVEX.Framework.Options.TraceLevel.Normal, "Asked", "<ZENDARO><ASK /></ZENDARO>");
+					foreach (string telegram in new[] { "<LP_TESTER_ERROR s_machine=\"ICT\" s_errornumber=\"5\"", "<LP_RETEST", "<REQ_STATE", "<LP_TEST_ENDED", "<ASK />" })
 						Assert.True(Received(peer, telegram));
 
 					mainForm.Simulation.MainMenuItem.PerformClick();

@@ -113,6 +113,9 @@ namespace LORREVEX.Forms
 				if (client.Connected)
 					return;
 
+			// A socket left unconnected, as after a failed send, is closed before a new one is made.
+			Disconnect();
+
 			// IPv4 only. GetHostAddresses may also return IPv6 addresses, and those cannot be
 			// reached through this socket.
 			client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
@@ -333,7 +336,6 @@ namespace LORREVEX.Forms
 		{
 			listView.Items.Clear();
 
-			// Assumes Messages is not null. A file loaded with no messages would fail here.
 			int iLength = CommunicationOptions.Messages.Length;
 
 			for (int i = 0; i < iLength; i++)
@@ -666,7 +668,8 @@ namespace LORREVEX.Forms
 		/// </summary>
 		public class MessageHelper : OptionsBase
 		{
-			CommunicationMessage[] messages;
+			// Empty, not null, when a loaded file has no messages element.
+			CommunicationMessage[] messages = new CommunicationMessage[0];
 
 			/// <summary> Messages </summary>
 			public CommunicationMessage[] Messages

@@ -89,6 +89,10 @@ namespace LORREVEX.ZENDARO
 
       public string Receive(TraceLevel traceLevel, string comment, string sendMessage)
       {
+         // A given message is sent first, so that the read that follows can answer it.
+         if (!string.IsNullOrEmpty(sendMessage))
+            Send(traceLevel, comment, sendMessage);
+
          return MainForm.SafeStringInvoke(new StringDelegate(delegate() { return ((ZendaroMainForm)MainForm).Communication.Receive(traceLevel); }));
       }
    }
