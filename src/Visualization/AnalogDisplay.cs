@@ -508,15 +508,15 @@ namespace LORREVEX.Framework.Visualization
 
         /// <summary>
         /// Example with acceleration 4, moving from 0 to 100: 25, 43.75, 57.8 and so on. Once the
-        /// gap is at most |target|/1000 (0.1 here), the value snaps to the target and the timer
-        /// stops.
+        /// gap is at most 1/1000 of the scale span (0.1 for a scale of 0 to 100), the value snaps
+        /// to the target and the timer stops, a target of zero included.
         /// </summary>
         private void AdjustValue()
         {
             // Ticks that arrive after the target is reached do nothing.
             if (value == newValue)
                 return;
-            if (Math.Abs(value - newValue) > Math.Abs(newValue) / 1000)
+            if (Math.Abs(value - newValue) > Math.Abs(scaleMaximum - scaleMinimum) / 1000)
                 value += (newValue - value) / acceleration;
             else
             {
@@ -643,6 +643,14 @@ namespace LORREVEX.Framework.Visualization
             // because the pen is centred on the outline and would otherwise be clipped.
             graphics.DrawRectangle(boxPen, (float)(boxWidth / 2), (float)(boxWidth / 2),
                     (float)(ClientRectangle.Width - boxWidth), (float)(ClientRectangle.Height - boxWidth));
+            scalePen.Dispose();
+            boxPen.Dispose();
+            mainTicksPen.Dispose();
+            minorTicksPen.Dispose();
+            scaleFontBrush.Dispose();
+            pointerBrush.Dispose();
+            titleFontBrush.Dispose();
+            scaleStringFormat.Dispose();
         }
 
         /// <summary>

@@ -261,10 +261,16 @@ namespace LORREVEX.Framework.Visualization
 			{
 				// Programmatic changes set this flag so ValueChanged does not raise StateChanged;
 				// only operator edits notify. NumericUpDown throws if the value lies outside
-				// Minimum and Maximum.
+				// Minimum and Maximum; the flag is cleared all the same.
 				changeOrInitActive = true;
-				valueNumericUpDown.Value = value;
-				changeOrInitActive = false;
+				try
+				{
+					valueNumericUpDown.Value = value;
+				}
+				finally
+				{
+					changeOrInitActive = false;
+				}
 			}
 		}
 
@@ -284,6 +290,8 @@ namespace LORREVEX.Framework.Visualization
 			get => (Range)rangeComboBox.SelectedItem;
 			set
 			{
+				// As with Value, a range set by code is not reported as an operator edit.
+				changeOrInitActive = true;
 				if( value != null )
 				{
 					rangeComboBox.SelectedItem = value;
@@ -294,13 +302,25 @@ namespace LORREVEX.Framework.Visualization
 					rangeComboBox.SelectedItem = value;
 					unitLabel.Text = string.Empty;
 				}
+				changeOrInitActive = false;
 			}
 		}
 
 		public int RangeIndex
 		{
 			get => rangeComboBox.SelectedIndex;
-			set => rangeComboBox.SelectedIndex = value;
+			set
+			{
+				changeOrInitActive = true;
+				try
+				{
+					rangeComboBox.SelectedIndex = value;
+				}
+				finally
+				{
+					changeOrInitActive = false;
+				}
+			}
 		}
 
 		public decimal Minimum
@@ -445,14 +465,14 @@ namespace LORREVEX.Framework.Visualization
 
 		public int GetOptimalWidth()
 		{
-			// The comment panel docks Fill, so its width is only the leftover space; the
-			// auto-sized label gives the text width instead. With the designer sizes: 65 + 122 +
-			// 35 + 24 + 83 + 4 = 333.
+			// The comment panel and its label dock Fill, so their width is only the leftover
+			// space; the label's preferred width gives the text width instead. With the designer
+			// sizes: 65 + 122 + 35 + 24 + 83 + 4 = 333.
 			int width = valuePanel.Width;
 			if( rangePanel.Visible ) width += rangePanel.Width;
 			if( indexPanel.Visible ) width += indexPanel.Width;
 			if( unitPanel.Visible ) width += unitPanel.Width;
-			if( commentPanel.Visible ) width += commentLabel.Width + 4;
+			if( commentPanel.Visible ) width += commentLabel.PreferredWidth + 4;
 			return width;
 		}
 

@@ -671,7 +671,8 @@ namespace LORREVEX.Framework.Visualization
 
       // now draw the control's text flipped by the graphics context.
       UserControl label = (UserControl)sender;
-      g.DrawString(label.Text, label.Font, new SolidBrush(label.ForeColor), 0, 0);
+      using (Brush brush = new SolidBrush(label.ForeColor))
+        g.DrawString(label.Text, label.Font, brush, 0, 0);
     }
 
     /// <summary>

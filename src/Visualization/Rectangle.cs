@@ -32,6 +32,7 @@ namespace LORREVEX.Framework.Visualization
                 ClientRectangle.Width - BorderWidth - 1,
                 ClientRectangle.Height - BorderWidth -1,
                 Fill ? fillBrush : null);
+            fillBrush.Dispose();
         }
 
         private static void DrawRect(Graphics graphics, Pen pen, float x, float y, float width, float height, SolidBrush brush)
@@ -42,7 +43,10 @@ namespace LORREVEX.Framework.Visualization
                 if (brush != null)
                     graphics.FillRectangle(brush, x, y, width, height);
                 if (pen != null)
+                {
                     graphics.DrawRectangle(pen, x, y, width, height);
+                    pen.Dispose();
+                }
             }
         }
     }

@@ -235,6 +235,8 @@ namespace LORREVEX.Tests
 				string dialAt42 = Picture(pointer);
 				pointer.Value = 80;
 				Assert.NotEqual(dialAt42, Picture(pointer));
+				pointer.SetValue(0, 4);
+				Assert.True(Ui.WaitFor(() => pointer.Value == 0));
 				pointer.FindForm().Close();
 			});
 		}
