@@ -6,7 +6,7 @@ namespace LORREVEX.Framework.Forms
 {
 	/// <summary>
 	/// Search box of the script editor: Find next asks the owning ScriptEngine for the next hit.
-	/// Closing only hides it; ForceClose closes it for good.
+	/// The user's closing only hides it; ForceClose, an exit or a shutdown closes it for good.
 	/// </summary>
 	public class FindDialog : Form
 	{
@@ -40,7 +40,7 @@ namespace LORREVEX.Framework.Forms
 
 		private void FindDialogFormClosing(object sender, FormClosingEventArgs e)
 		{
-			if (!forceClose)
+			if (!forceClose && e.CloseReason == CloseReason.UserClosing)
 			{
 				e.Cancel = true;
 				Hide();

@@ -49,7 +49,8 @@ namespace LORREVEX.Framework.Visualization
     private void Cursor_FormClosing(object sender, FormClosingEventArgs e)
     {
       // The form is hidden instead of closed, so the instance keeps its values for the next Show.
-      // Only ForceClose really closes it.
+      // Only ForceClose, an exit or a shutdown really closes it.
+      if (e.CloseReason != CloseReason.UserClosing) return;
       e.Cancel = true;
       Hide();
     }

@@ -264,12 +264,12 @@ namespace LORREVEX.Framework.Visualization
 			if (File.Exists(fileName) == true)
 			{
 				XmlSerializer s = new XmlSerializer(typeof(DataDisplayData));
-				XmlTextReader reader = new XmlTextReader(fileName);
-				reader.DtdProcessing = DtdProcessing.Prohibit;
-				reader.XmlResolver = null;
-				DataDisplayData dataMdl = (DataDisplayData)s.Deserialize(reader);
-				reader.Close();
-				return dataMdl;
+				using (XmlTextReader reader = new XmlTextReader(fileName))
+				{
+					reader.DtdProcessing = DtdProcessing.Prohibit;
+					reader.XmlResolver = null;
+					return (DataDisplayData)s.Deserialize(reader);
+				}
 			}
 			else
 			{
@@ -281,19 +281,16 @@ namespace LORREVEX.Framework.Visualization
 		public void WriteXml(string fileName)
 		{
 			XmlSerializer xmlSerializer = new XmlSerializer(this.GetType());
-			TextWriter writer = new StreamWriter(fileName);
-			xmlSerializer.Serialize(writer, this);
-			writer.Close();
+			using (TextWriter writer = new StreamWriter(fileName))
+				xmlSerializer.Serialize(writer, this);
 		}
 
 		public void WriteBinary(string fileName)
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			Stream fl = new FileStream(fileName, FileMode.Create);
-			GZipStream gstr = new GZipStream(fl, CompressionMode.Compress);
-			bf.Serialize(gstr,this);
-			gstr.Close();
-			fl.Close();
+			using (Stream fl = new FileStream(fileName, FileMode.Create))
+			using (GZipStream gstr = new GZipStream(fl, CompressionMode.Compress))
+				bf.Serialize(gstr,this);
 		}
 
 		public static DataDisplayData LoadBinary(string fileName)
@@ -301,12 +298,10 @@ namespace LORREVEX.Framework.Visualization
 			if (File.Exists(fileName) == true)
 			{
 				BinaryFormatter bf = new BinaryFormatter();
-				Stream fl = new FileStream(fileName, FileMode.Open);
-				GZipStream gstr = new GZipStream(fl, CompressionMode.Decompress);
-				DataDisplayData dataMdl = (DataDisplayData)bf.Deserialize(gstr);
-				gstr.Close();
-				fl.Close();
-				return dataMdl;
+				bf.Binder = new DataFileBinder();
+				using (Stream fl = new FileStream(fileName, FileMode.Open))
+				using (GZipStream gstr = new GZipStream(fl, CompressionMode.Decompress))
+					return (DataDisplayData)bf.Deserialize(gstr);
 			}
 			else
 			{

@@ -26,8 +26,8 @@ namespace LORREVEX.Framework.Visualization
     {
       Buffer.BlockCopy(array, offset, buffer, AdjustBuffer(count), count);
       position += count;
-      if (position >= Length)
-        Length = position + 1;
+      if (position > Length)
+        Length = position;
       dataChanged = true;
     }
     public void Read(byte[] array, int offset, int count)

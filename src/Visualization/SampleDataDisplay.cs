@@ -287,10 +287,9 @@ namespace LORREVEX.Framework.Visualization {
 				}
 
 				double triggerPos;
-				triggerPos = dataDisplay.TimeScaleMaximum * triggerPoint / 100.0;
-				// The trigger position is a percentage of TimeScaleMaximum as it stands before
-				// this call, because the time scale is updated only further down. Example: 25 on a
-				// 1000 ms axis gives 250.
+				triggerPos = usedTime * factor * triggerPoint / 100.0;
+				// The trigger position is a percentage of the time axis of this record, the one
+				// the time scale is set to further down. Example: 25 on a 1000 ms axis gives 250.
 				if (dataDisplay.TriggerPoint != triggerPos) {
 					dataDisplay.TriggerPoint = triggerPos;
 				}
@@ -418,7 +417,7 @@ namespace LORREVEX.Framework.Visualization {
 				}
 
 				double triggerPos;
-				triggerPos = dataDisplay.TimeScaleMaximum * triggerPoint / 100.0;
+				triggerPos = newUsedTime * factor * triggerPoint / 100.0;
 				if (dataDisplay.TriggerPoint != triggerPos) {
 					dataDisplay.TriggerPoint = triggerPos;
 				}
@@ -465,15 +464,13 @@ namespace LORREVEX.Framework.Visualization {
 				// update display only must be done is data are also displayed
 				double timeScale = dataDisplay.TimeScaleMaximum - dataDisplay.TimeScaleMinimum;
 				// Sample range now visible. Example: axis 1000, view 0..500, count 10000 gives
-				// samples 0..5000. The redraw is requested only if the new block starts or ends
-				// inside it.
+				// samples 0..5000. The redraw is requested only if the new block overlaps it.
 				int startSamples = (int)Math.Floor(dataDisplay.TimeViewMinimum / timeScale * count);
 				int endSamples = (int)Math.Ceiling(dataDisplay.TimeViewMaximum / timeScale * count);
 				int start = overSizeDataPosition;
 				int end = overSizeDataPosition + newSamples;
 				bool drawData;
-				if ((start <= endSamples && start >= startSamples) ||
-				    (end <= endSamples && end >= startSamples))
+				if (start <= endSamples && end >= startSamples)
 				{
 					drawData = true;
 				} else {

@@ -894,15 +894,18 @@ namespace LORREVEX.Framework.Visualization
         public void ExportPicture(string filename)
         {
             // The image export always uses a fixed 1024x768 bitmap, independent of the control
-            // size.
-            Bitmap bmp = new Bitmap(1024, 768);
-            Graphics g = Graphics.FromImage(bmp);
+            // size. A .bmp file gets a bitmap, any other a PNG image.
+            using (Bitmap bmp = new Bitmap(1024, 768))
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (Brush brush = new SolidBrush(this.BackColor))
+            {
+                RectangleF rect = new RectangleF(0, 0, bmp.Width, bmp.Height);
 
-            RectangleF rect = new RectangleF(0, 0, bmp.Width, bmp.Height);
-
-            g.FillRectangle(new SolidBrush(this.BackColor), rect);
-            this.PaintAll(g, rect, false);
-            bmp.Save(filename);
+                g.FillRectangle(brush, rect);
+                this.PaintAll(g, rect, false);
+                bmp.Save(filename, string.Equals(Path.GetExtension(filename), ".bmp", StringComparison.OrdinalIgnoreCase)
+                    ? System.Drawing.Imaging.ImageFormat.Bmp : System.Drawing.Imaging.ImageFormat.Png);
+            }
         }
 
         #endregion Public Methods
@@ -918,7 +921,8 @@ namespace LORREVEX.Framework.Visualization
             }
             catch
             {
-                e.Graphics.DrawString("no data to draw", Control.DefaultFont, new SolidBrush(Color.Red), 10, 10);
+                using (Brush brush = new SolidBrush(Color.Red))
+                    e.Graphics.DrawString("no data to draw", Control.DefaultFont, brush, 10, 10);
             }
         }
 
@@ -1035,8 +1039,9 @@ namespace LORREVEX.Framework.Visualization
                 float y = Math.Min(this.mouseDownPoint.Y, this.mouseMovePoint.Y);
                 float width = Math.Abs(this.mouseDownPoint.X - this.mouseMovePoint.X);
                 float hight = Math.Abs(this.mouseDownPoint.Y - this.mouseMovePoint.Y);
-                HatchBrush brush = new HatchBrush(HatchStyle.Percent50, Color.White, Color.Black);
-                graphics.DrawRectangle(new Pen(brush), x, y, width, hight);
+                using (HatchBrush brush = new HatchBrush(HatchStyle.Percent50, Color.White, Color.Black))
+                using (Pen pen = new Pen(brush))
+                    graphics.DrawRectangle(pen, x, y, width, hight);
             }
         }
 
@@ -1094,6 +1099,8 @@ namespace LORREVEX.Framework.Visualization
                     // the margin width.
                     graphics.DrawString(unitPreFix + this.yUnit, this.scaleFont, drawBrush,
                         (float)(curveOffsetX - this.scaleSpaceMinimum / 2), (float)(curveOffsetY + curveHight + 7), drawFormat);
+                    drawBrush.Dispose();
+                    drawFormat.Dispose();
 
                     if (print)
                         drawBrush = new SolidBrush(Color.Black);
@@ -1123,6 +1130,8 @@ namespace LORREVEX.Framework.Visualization
                     drawFormat.FormatFlags = 0;
                     graphics.DrawString(unitPreFix + this.xUnit, this.scaleFont, drawBrush,
                         (float)(curveOffsetX + curveWidth + 10), (float)(curveOffsetY + curveHight + this.scaleSpaceMinimum / 2), drawFormat);
+                    drawBrush.Dispose();
+                    drawFormat.Dispose();
                 }
             }
         }
@@ -1153,10 +1162,10 @@ namespace LORREVEX.Framework.Visualization
             // how many decimals remain, so the total stays near yFormatDigits significant digits.
             // Example: max 0.25 becomes the m prefix with 250, digit 3 and 3 digits, so the pad
             // length is 2 and the format "0." gives no decimals. Values of 1000 or more give a
-            // negative length, and PadRight then leaves "0." unchanged.
+            // length below 2, kept at zero or more, and PadRight then leaves "0." unchanged.
             int digit = (int)Math.Log10(max * unitFactor) + 1;
             
-            format = format.PadRight(2 + this.yFormatDigits - digit, '0');
+            format = format.PadRight(Math.Max(0, 2 + this.yFormatDigits - digit), '0');
         }
 
         private void BuildXUnitFormat(out string unitPreFix, out double unitFactor, out string format)
@@ -1183,7 +1192,7 @@ namespace LORREVEX.Framework.Visualization
             // decimals to keep xFormatDigits in total.
             int digit = (int)Math.Log10(max * unitFactor) + 1;
 
-            format = format.PadRight(2 + this.xFormatDigits - digit, '0');
+            format = format.PadRight(Math.Max(0, 2 + this.xFormatDigits - digit), '0');
         }
 
         private void CalculateTransormValues(
@@ -1240,6 +1249,8 @@ namespace LORREVEX.Framework.Visualization
             drawFormat.Alignment = StringAlignment.Center;
 
             graphics.DrawString(this.title, this.scaleFont, drawBrush, (float)offsetX, (float)offsetY, drawFormat);
+            drawBrush.Dispose();
+            drawFormat.Dispose();
         }
 
         private void PaintBoxes(Graphics graphics, RectangleF rectangle, bool print)
@@ -1270,6 +1281,7 @@ namespace LORREVEX.Framework.Visualization
 
                     graphics.DrawRectangle(pen, (float)curveOffsetX, (float)curveOffsetY, (float)curveWidth, (float)curveHight);
                 }
+                pen.Dispose();
             }
         }
 
@@ -1310,6 +1322,7 @@ namespace LORREVEX.Framework.Visualization
                         graphics.DrawLine(pen, (float)(curveOffsetX + curveWidth * offset), (float)(curveOffsetY),
                             (float)(curveOffsetX + curveWidth * offset), (float)(curveOffsetY + curveHight));
                     }
+                    pen.Dispose();
                 }
             }
         }
@@ -1400,6 +1413,7 @@ namespace LORREVEX.Framework.Visualization
                 pen = new Pen(this.dataColor[channelIndex % colors], this.dataColorWidth);
 
             graphics.DrawLines(pen, points);
+            pen.Dispose();
         }
 
 
@@ -1447,8 +1461,10 @@ namespace LORREVEX.Framework.Visualization
                 // In stacked mode each channel has its own panel. The channel-0 mapping is tried
                 // first and channel 1 is the fallback, so a drag on any third or later panel is
                 // mapped as if it lay on one of the first two.
+                // When both are rejected, a repaint still clears the drag box.
                 if (!ExecuteZoom(0))
-                    ExecuteZoom(1);
+                    if (!ExecuteZoom(1))
+                        Invalidate();
             }
         }
 
@@ -1627,15 +1643,17 @@ namespace LORREVEX.Framework.Visualization
 
         private void CopyToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            Bitmap bmp = new Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height);
-            Graphics g = Graphics.FromImage(bmp);
+            using (Bitmap bmp = new Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height))
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (Brush brush = new SolidBrush(this.BackColor))
+            {
+                RectangleF rect = new RectangleF(0, 0, bmp.Width, bmp.Height);
 
-            RectangleF rect = new RectangleF(0, 0, bmp.Width, bmp.Height);
+                g.FillRectangle(brush, rect);
+                this.PaintAll(g, rect, false);
 
-            g.FillRectangle(new SolidBrush(this.BackColor), rect);
-            this.PaintAll(g, rect, false);
-
-            Clipboard.SetImage(bmp);
+                Clipboard.SetImage(bmp);
+            }
         }
 
         private void AutoScaleToolStripMenuItem_Click(object sender, System.EventArgs e)

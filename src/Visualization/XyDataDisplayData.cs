@@ -271,11 +271,12 @@ namespace LORREVEX.Framework.Visualization
             if (File.Exists(fileName))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(XyDataDisplayData));
-                XmlTextReader reader = new XmlTextReader(fileName);
-                reader.XmlResolver = null;
-                loadInfo =
-                    (XyDataDisplayData)serializer.Deserialize(reader);
-                reader.Close();
+                using (XmlTextReader reader = new XmlTextReader(fileName))
+                {
+                    reader.XmlResolver = null;
+                    loadInfo =
+                        (XyDataDisplayData)serializer.Deserialize(reader);
+                }
             }
             else
             {
@@ -291,13 +292,12 @@ namespace LORREVEX.Framework.Visualization
         {
             //create serializer
             XmlSerializer serializer = new XmlSerializer(this.GetType());
-            //create file
-            TextWriter writer = new StreamWriter(fileName);
-
-            //save to file
-            serializer.Serialize(writer, this);
-            //close file
-            writer.Close();
+            //create file, closed also when saving fails
+            using (TextWriter writer = new StreamWriter(fileName))
+            {
+                //save to file
+                serializer.Serialize(writer, this);
+            }
         }
         /// <summary>
         /// Load a file to XyDataDisplayData. The file is in binary and compressed format
@@ -310,11 +310,10 @@ namespace LORREVEX.Framework.Visualization
             if (System.IO.File.Exists(fileName))
             {
                 BinaryFormatter bf = new BinaryFormatter();
-                System.IO.Stream stream = new System.IO.FileStream(fileName, System.IO.FileMode.Open);
-                System.IO.Compression.GZipStream decompressionStream = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Decompress);
-                loadInfo = (XyDataDisplayData)bf.Deserialize(decompressionStream);
-                decompressionStream.Close();
-                stream.Close();
+                bf.Binder = new DataFileBinder();
+                using (System.IO.Stream stream = new System.IO.FileStream(fileName, System.IO.FileMode.Open))
+                using (System.IO.Compression.GZipStream decompressionStream = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Decompress))
+                    loadInfo = (XyDataDisplayData)bf.Deserialize(decompressionStream);
             }
             else
             {

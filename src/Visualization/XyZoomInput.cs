@@ -82,7 +82,9 @@ namespace LORREVEX.Framework.Visualization
 		}
 		private void ZoomInput_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Cancelling and hiding keeps the form and its controls alive for reuse.
+			// Cancelling and hiding keeps the form and its controls alive for reuse. Only the
+			// user's close is turned into a hide; an exit or shutdown closes it.
+			if (e.CloseReason != CloseReason.UserClosing) return;
 			e.Cancel	= true;
 			this.Hide();
 		}

@@ -106,10 +106,11 @@ namespace LORREVEX.Framework.Visualization
 
     /// <summary>
     /// Closing only hides the window, so the same instance and its state can be shown again.
-    /// ForceClose detaches this handler to really close.
+    /// ForceClose detaches this handler to really close; an exit or shutdown closes it too.
     /// </summary>
     void ZoomInputFormClosing( object sender, FormClosingEventArgs e )
     {
+      if ( e.CloseReason != CloseReason.UserClosing ) return;
       e.Cancel = true;
       this.Hide();
     }

@@ -94,6 +94,9 @@ namespace LORREVEX.Tests
 				display.ExportPicture(png);
 				using (Image image = Image.FromFile(png))
 					Assert.True(image.Width > 0);
+				display.XScaleMaximum = display.YScaleMaximum = 100000;
+				display.XViewMaximum = display.YViewMaximum = 100000;
+				display.ExportPicture(png);
 				display.FindForm().Close();
 			});
 		}
@@ -115,6 +118,8 @@ namespace LORREVEX.Tests
 				string folder = Ui.NewDataFolder();
 				string[] names = { "A", "B" };
 				SampleDataDisplay display = Show(new SampleDataDisplay(), new Size(600, 400));
+				display.FillDisplay(Block(2, 100, 0), 1, 1000.0, names, string.Empty, false, 50, 0);
+				Assert.Equal(50, display.DataDisplay.TriggerPoint, 6);
 				display.ClearDisplay();
 				for (int k = 0; k < 4; k++)
 					display.FillDisplay(Block(2, 100, k * 100), 3, 1000.0, names, string.Empty, false, 0, 0);
@@ -132,6 +137,7 @@ namespace LORREVEX.Tests
 				Assert.Equal(1000, first.ChannelData[0, 0]);
 				Assert.Equal(2099, first.ChannelData[1, 99]);
 				first.ChannelData.Close();
+				Assert.Equal(20 + 8 * first.ChannelData.Amplitude.Length + 2 * 100 * 8, new FileInfo(Path.Combine(folder, "log.000.mdl")).Length);
 				DataDisplayData second = DataDisplayData.LoadMdl(Path.Combine(folder, "log.001.mdl"));
 				Assert.Equal(2149, second.ChannelData[1, 49]);
 				second.ChannelData.Close();
