@@ -344,7 +344,9 @@ namespace LORREVEX.Framework.Visualization
             set
             {
                 this.yScaleMinimum = value;
+                // Both view edges are kept on the scale, so the view never turns over.
                 this.yViewMinimum = Math.Max(this.yViewMinimum, this.yScaleMinimum);
+                this.yViewMaximum = Math.Max(this.yViewMaximum, this.yScaleMinimum);
                 this.UpdateZoomInput();
                 Invalidate();
             }
@@ -360,6 +362,7 @@ namespace LORREVEX.Framework.Visualization
             {
                 yScaleMaximum = value;
                 yViewMaximum = Math.Min(yViewMaximum, yScaleMaximum);
+                yViewMinimum = Math.Min(yViewMinimum, yScaleMaximum);
                 this.UpdateZoomInput();
                 Invalidate();
             }
@@ -375,6 +378,7 @@ namespace LORREVEX.Framework.Visualization
             {
                 xScaleMinimum = value;
                 xViewMinimum = Math.Max(xViewMinimum, xScaleMinimum);
+                xViewMaximum = Math.Max(xViewMaximum, xScaleMinimum);
                 this.UpdateZoomInput();
                 Invalidate();
             }
@@ -393,6 +397,7 @@ namespace LORREVEX.Framework.Visualization
                 {
                     xScaleMaximum = value;
                     xViewMaximum = Math.Min(xViewMaximum, xScaleMaximum);
+                    xViewMinimum = Math.Min(xViewMinimum, xScaleMaximum);
                     this.UpdateZoomInput();
                     Invalidate();
                 }
@@ -761,12 +766,12 @@ namespace LORREVEX.Framework.Visualization
 
                     for (int p = 0; p < points; p++)
                     {
-                        double value = data[c, p, 1] * yFac;
+                        double value = data[c, p, 1] * yFac + this.yScaleMinimum - this.yMinimum * (this.yScaleMaximum - this.yScaleMinimum) / (this.yMaximum - this.yMinimum);
 
                         yMax = Math.Max(yMax, value);
                         yMin = Math.Min(yMin, value);
 
-                        value = data[c, p, 0] * xFac;
+                        value = data[c, p, 0] * xFac + this.xScaleMinimum - this.xMinimum * (this.xScaleMaximum - this.xScaleMinimum) / (this.xMaximum - this.xMinimum);
 
                         xMax = Math.Max(xMax, value);
                         xMin = Math.Min(xMin, value);
@@ -1351,9 +1356,11 @@ namespace LORREVEX.Framework.Visualization
                     // and maximum values give an infinite or NaN factor, so the points become
                     // invalid.
                     double yFac = (this.yScaleMaximum - this.yScaleMinimum) / (this.yViewMaximum - this.yViewMinimum);
-                    double yMin = this.yViewMinimum / (this.yScaleMaximum - this.yScaleMinimum);
+                    // yMin and xMin carry the offsets of the data and scale ranges, so a sample
+                    // lands where the export puts it.
+                    double yMin = (this.yViewMinimum - this.yScaleMinimum) / (this.yScaleMaximum - this.yScaleMinimum) + this.yMinimum / (this.yMaximum - this.yMinimum);
                     double xFac = (this.xScaleMaximum - this.xScaleMinimum) / (this.xViewMaximum - this.xViewMinimum);
-                    double xMin = this.xViewMinimum / (this.xScaleMaximum - this.xScaleMinimum);
+                    double xMin = (this.xViewMinimum - this.xScaleMinimum) / (this.xScaleMaximum - this.xScaleMinimum) + this.xMinimum / (this.xMaximum - this.xMinimum);
 
                     // DrawLines needs at least two points, so a channel holding 0 or 1 samples is
                     // not drawn at all.

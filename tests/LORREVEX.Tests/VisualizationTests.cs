@@ -66,6 +66,11 @@ namespace LORREVEX.Tests
 				display.AutoScale();
 				Assert.Equal(-0.5, display.YViewMinimum, 6);
 				Assert.Equal(1.0, display.YViewMaximum, 6);
+				// Data range 0..1 onto the scale -1..1: a sample v sits at 2v - 1, the top one at 0.66.
+				display.YMinimum = 0;
+				display.AutoScale();
+				Assert.Equal(0.8, display.YViewMaximum, 6);
+				display.YMinimum = -1;
 
 				display.XyZoomRanges = new[] { new XyZoomRanges { Name = "Half", ViewMinimum = -0.5, ViewMaximum = 0.5, Unit = "mV" } };
 				MenuItem(display, "Half").PerformClick();
@@ -94,6 +99,9 @@ namespace LORREVEX.Tests
 				display.ExportPicture(png);
 				using (Image image = Image.FromFile(png))
 					Assert.True(image.Width > 0);
+				display.XyZoomRanges = new[] { new XyZoomRanges { Name = "Hot", ScaleMinimum = 20, ScaleMaximum = 100, ViewMinimum = 20, ViewMaximum = 50 } };
+				MenuItem(display, "Hot").PerformClick();
+				Assert.Equal(50, display.YViewMaximum, 6);
 				display.XScaleMaximum = display.YScaleMaximum = 100000;
 				display.XViewMaximum = display.YViewMaximum = 100000;
 				display.ExportPicture(png);
