@@ -71,6 +71,9 @@ namespace LORREVEX.Framework.Controls
             pendingItems = new List<ListViewItem>();
             InitializeComponent();
             timer.Interval = TimerInterval;
+            // A start one interval back lets the first line show at once, also while TickCount
+            // is negative after 25 days of uptime.
+            lastUpdate = Environment.TickCount - TimerInterval;
         }
 
         public Color TraceBackColor
@@ -320,7 +323,8 @@ namespace LORREVEX.Framework.Controls
                 ListViewItemStates itemState = e.ItemState;
                 string text = subItem.Text;
                 // With OwnerDraw, each sub-item must paint its own background.
-                g.FillRectangle((itemState & ListViewItemStates.Selected) == ListViewItemStates.Selected ? SystemBrushes.Highlight : new SolidBrush(TraceBackColor), bounds);
+                using (Brush back = new SolidBrush((itemState & ListViewItemStates.Selected) == ListViewItemStates.Selected ? SystemColors.Highlight : TraceBackColor))
+                    g.FillRectangle(back, bounds);
                 if (text != string.Empty)
                 {
                     if (text.Length > MaxLogLineLength)
@@ -334,8 +338,8 @@ namespace LORREVEX.Framework.Controls
                     RectangleF rectF = new RectangleF(rect.X + 4, rect.Y + y, rect.Width - 4, rect.Height - y);
                     // The colour comes from the TraceViewMessage on the sub-item Tag. A missing
                     // Tag throws after the background is filled, so only the background shows.
-                    Brush brush = (itemState & ListViewItemStates.Selected) == ListViewItemStates.Selected ? SystemBrushes.HighlightText : new SolidBrush(((TraceViewMessage)subItem.Tag).Color);
-                    g.DrawString(text, listView.Font, brush, rectF);
+                    using (Brush brush = new SolidBrush((itemState & ListViewItemStates.Selected) == ListViewItemStates.Selected ? SystemColors.HighlightText : ((TraceViewMessage)subItem.Tag).Color))
+                        g.DrawString(text, listView.Font, brush, rectF);
                 }
             }
             catch { }

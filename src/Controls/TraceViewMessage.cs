@@ -130,9 +130,11 @@ namespace LORREVEX.Framework.Controls
 			string text = string.Empty;
 
 			// Splits at the first two spaces: "7 12:00:01 Start up" gives {"7","12:00:01","Start
-			// up"}.
+			// up"}. With fewer than two spaces there is nothing to split off: all of it is the text.
 			int idx = tmpMessage.IndexOf(' ');
-			if (idx >= 0)
+			if (idx < 0 || tmpMessage.IndexOf(' ', idx + 1) < 0)
+				text = tmpMessage;
+			else
 			{
 				number = tmpMessage.Substring(0, idx);
 				if (tmpMessage.Length > idx + 1)

@@ -116,12 +116,13 @@ namespace LORREVEX.Framework.Interface
                 this.asyncException = ex;
                 this.parent.Debug(">>> Exception in script: " + ex.Message);
             }
-
-            // This runs after an ordinary exception, so waiters are released and EndAsync rethrows
-            // it. After Abort the runtime re-raises ThreadAbortException at the end of its catch
-            // block, so this line is skipped. The event then stays unset, and EndAsync reports a
-            // timeout.
-            this.manualResetEvent.Set();
+            finally
+            {
+                // Waiters are released however the call ends: after an ordinary exception, which
+                // EndAsync rethrows, and after Abort, which the runtime re-raises at the end of
+                // its catch block.
+                this.manualResetEvent.Set();
+            }
         }
 
         public bool Wait(Int32 millisecondsTimeout)
@@ -150,6 +151,8 @@ namespace LORREVEX.Framework.Interface
         {
             if (this.thread != null)
                 this.thread.Abort();
+            // A thread aborted before it began never reaches the finally in ThreadStart.
+            this.manualResetEvent.Set();
         }
 
         /// <summary>

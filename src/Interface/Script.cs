@@ -477,58 +477,65 @@ namespace LORREVEX.Framework.Interface
 		{
 			// Appends one line per call, with each value followed by "; ". The file is opened and
 			// closed on every call.
-			StreamWriter sw = new StreamWriter(fileName, true);
-			foreach (object o in para)
+			using (StreamWriter sw = new StreamWriter(fileName, true))
 			{
-				sw.Write(o + "; ");
+				foreach (object o in para)
+				{
+					sw.Write(o + "; ");
+				}
+				sw.WriteLine();
 			}
-			sw.WriteLine();
-			sw.Close();
 		}
 
 		#region Async
         public AsyncHelper BeginAsync()
 		{
 			// Runs Main under the name "Main", so only one Main can be tracked at a time.
+			CheckBeginAsync("Main");
 			var helper = new AsyncHelper(this, "Main", delegate { Main(); });
 			return BeginAsync(helper);
 		}
 
 		public AsyncHelper BeginAsync(string instanceName, VoidDelegate asyncDelegate)
 		{
+			CheckBeginAsync(instanceName);
 			var helper = new AsyncHelper(this, instanceName, asyncDelegate);
 			return BeginAsync(helper);
 		}
 
 		public AsyncHelper BeginAsync(string instanceName, DoubleDelegate asyncDelegate)
 		{
+			CheckBeginAsync(instanceName);
 			var helper = new AsyncHelper(this, instanceName, asyncDelegate);
 			return BeginAsync(helper);
 		}
 
 		public AsyncHelper BeginAsync(string instanceName, DoubleArrayDelegate asyncDelegate)
 		{
+			CheckBeginAsync(instanceName);
 			var helper = new AsyncHelper(this, instanceName, asyncDelegate);
 			return BeginAsync(helper);
 		}
 
 		public AsyncHelper BeginAsync(string instanceName, StringDelegate asyncDelegate)
 		{
+			CheckBeginAsync(instanceName);
 			var helper = new AsyncHelper(this, instanceName, asyncDelegate);
 			return BeginAsync(helper);
 		}
 
 		public AsyncHelper BeginAsync(string instanceName, StringArrayDelegate asyncDelegate)
 		{
+			CheckBeginAsync(instanceName);
 			var helper = new AsyncHelper(this, instanceName, asyncDelegate);
 			return BeginAsync(helper);
 		}
 
 		private AsyncHelper BeginAsync(AsyncHelper helper)
 		{
-			// Names are unique among tracked helpers. A finished helper with the same name is
-			// dropped and replaced; a running one makes this throw.
-			CheckBeginAsync(helper.Name);
+			// Names are unique among tracked helpers. The callers check the name before the call
+			// starts: a finished helper with the same name is dropped and replaced; a running one
+			// makes them throw.
 			var ah = helper;
 			asyncHelperList.Add(ah);
 			return ah;

@@ -323,9 +323,8 @@ namespace LORREVEX.Framework.Options
 
 		public TreeNode GetTree()
 		{
-			// TopNode is the first node visible at the top of the view, which after scrolling need
-			// not be the first root.
-			return treeView.TopNode;
+			// The first root node, whatever the view is scrolled to; null while the tree is empty.
+			return treeView.Nodes.Count > 0 ? treeView.Nodes[0] : null;
 		}
 
 		public void AddTreeNode(TreeNode treeNode)

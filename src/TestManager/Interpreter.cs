@@ -163,6 +163,8 @@ namespace LORREVEX.Framework.TestManager {
 						writer.WriteLine("];");
 					} else {
 						// A null parameter fails earlier at GetType.
+						writer.Close();
+						File.Delete(dateiname);
 						throw new ArgumentException("invalid parameter type: " + typ.ToString(), "P" + index.ToString());
 					}
 				}
@@ -196,11 +198,11 @@ namespace LORREVEX.Framework.TestManager {
 			writer.WriteLine("end.");
 			writer.Close();
 
-			step.ExecuteInterpreter(dateiname);
-
-			File.Copy(dateiname, @"c:\TEST.IPS", true);
-
-			File.Delete(dateiname);
+			try {
+				step.ExecuteInterpreter(dateiname);
+			} finally {
+				File.Delete(dateiname);
+			}
 
 			// The value in P0 after the step ran is returned.
 			return parameters[0];

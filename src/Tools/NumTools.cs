@@ -54,10 +54,11 @@ namespace LORREVEX.Framework.Tools
 			}
 			input = escaped.ToString();
 
-			CSharpCodeProvider provider = new CSharpCodeProvider();
 			CompilerParameters compilerParms = new CompilerParameters { GenerateExecutable = false, GenerateInMemory = true };
 			string assemblyCode = @"namespace Tmp{public class TmpClass{public static string GetValue(){return """ + input + @""";}}}";
-			CompilerResults cr = provider.CompileAssemblyFromSource(compilerParms, new string[] { assemblyCode });
+			CompilerResults cr;
+			using (CSharpCodeProvider provider = new CSharpCodeProvider())
+				cr = provider.CompileAssemblyFromSource(compilerParms, new string[] { assemblyCode });
 			if (cr.Errors.HasErrors)
 				throw new ArgumentException(cr.Errors[0].ErrorText);
 			Assembly a = cr.CompiledAssembly;
@@ -179,7 +180,7 @@ namespace LORREVEX.Framework.Tools
 			// Without a usable magnitude the value is printed with exactly `decimals` places, e.g.
 			// 3 gives format "0.000".
 			if (referenceValue == 0 || double.IsInfinity(referenceValue) || double.IsNaN(referenceValue))
-				return (value.ToString("0.".PadRight(decimals + 1, '0')) + " " + baseUnit);
+				return (value.ToString("0.".PadRight(decimals + 2, '0')) + " " + baseUnit);
 			int comma = Convert.ToInt32(Math.Floor(Math.Log10(Math.Abs(referenceValue))));
 			// Values 1..999 (comma 0..2) stay in the base unit, 1000 (comma 3) moves up a step,
 			// and 0.1 (comma -1) moves down. Example: 1234 V, 3 decimals, postUnit {"k"} gives

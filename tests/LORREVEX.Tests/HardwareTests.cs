@@ -88,9 +88,6 @@ namespace LORREVEX.Tests
 		[Fact]
 		public void InterpreterHandsTheScriptToTheStepAndReturnsP0()
 		{
-			// Execute keeps a copy of the script as c:\TEST.IPS; with MONO_IOMAP that is the
-			// folder "c:" below the working folder.
-			System.IO.Directory.CreateDirectory("c:");
 			Step step = new Step();
 			Interpreter interpreter = new Interpreter(step);
 			string script = null;

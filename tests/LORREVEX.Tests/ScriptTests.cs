@@ -35,7 +35,9 @@ namespace LORREVEX.Tests
 				Assert.True(Ui.WaitFor(() => TraceLines(engine).Any(l => l.Contains("Project script line: 3 > "))));
 				Assert.Equal(2, editor.ActiveTextAreaControl.Caret.Line);
 
-				engine.ScriptText = "public override void Main()\n{\n  Debug(\"hello\");\n}\npublic int Counter = 7;\npublic string Twice(string s) { return s + s; }";
+				engine.ScriptText = "public override void Main()\n{\n  Debug(\"hello\");\n}\npublic int Counter = 7;\npublic string Twice(string s) { return s + s; }\n"
+					+ "bool ended;\npublic bool Ended() { return ended; }\n"
+					+ "public void AbortAndWait() { var h = BeginAsync(\"loop\", (Framework.Interface.VoidDelegate)(() => { while (true) System.Threading.Thread.Sleep(10); })); h.Abort(); ended = h.Wait(5000); }";
 				engine.RunScript();
 				Assert.True(Ui.WaitFor(() => TraceLines(engine).Any(l => l.EndsWith(" hello"))));
 
@@ -44,6 +46,13 @@ namespace LORREVEX.Tests
 				Assert.True(Ui.WaitFor(() => TraceLines(engine).Any(l => l.EndsWith(" 3"))));
 
 				Assert.Equal("abab", engine.RunScriptByName("Twice", false, "ab"));
+				engine.RunScriptByName("AbortAndWait", true);
+				Assert.True(Ui.WaitFor(() => engine.RunScriptByName("Ended", false) == "True"));
+
+				Ui.Field<Control>(engine, "debugInputTextBox").Text = "Trace(\"Board ready\")";
+				((Button)Ui.Field<Control>(engine, "debugButton")).PerformClick();
+				ListView trace = (ListView)Ui.Field<Control>(mainForm.Trace, "traceView").Controls[0];
+				Assert.True(Ui.WaitFor(() => trace.Items.Cast<ListViewItem>().Any(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(s => s.Text == "Board ready"))));
 				mainForm.ForceClose();
 			});
 		}
@@ -169,6 +178,11 @@ namespace LORREVEX.Tests
 			Script script = new Script();
 			script.BeginAsync("sum", (DoubleDelegate)(() => 1.5 + 2));
 			Assert.Equal(3.5, script.EndAsync("sum", 5000));
+			int starts = 0;
+			script.BeginAsync("step", (VoidDelegate)(() => { System.Threading.Interlocked.Increment(ref starts); System.Threading.Thread.Sleep(300); }));
+			Assert.Throws<Exception>(() => script.BeginAsync("step", (VoidDelegate)(() => System.Threading.Interlocked.Increment(ref starts))));
+			Assert.True(script.WaitAsync("step", 5000));
+			Assert.Equal(1, starts);
 		}
 	}
 }

@@ -93,7 +93,8 @@ namespace LORREVEX.Framework.TextEditor.Src.Util
 					// text so it follows the same path.
 					keyword = keyword.ToUpper();
 				}
-				length++;
+				// Only a word stored where none was counts; a displaced word leaves the count
+				// until it is stored again.
 				for (int i = 0; i < keyword.Length; i++) {
 					int  _charCode = (int) keyword[i] % 256;
 					tmpChild = tmpChild.leaf[_charCode];
@@ -105,6 +106,7 @@ namespace LORREVEX.Framework.TextEditor.Src.Util
 						// on 'a'. Adding "abd" then pushes "abc" down to 'c', and "abd" lands on
 						// 'd'.
 						node.leaf[_charCode] = new Node(value, keyword);
+						length++;
 						return;
 					}
 					
@@ -114,12 +116,15 @@ namespace LORREVEX.Framework.TextEditor.Src.Util
 						string tmpWord  = tmpChild.word;
 						object tmpColor = tmpChild.color;
 						tmpChild.color = tmpChild.word = null;
+						length--;
 						// Reinserting the displaced word moves it deeper along its own path.
 						this[tmpWord] = tmpColor;
 					}
 					
 					// change color, when word already added
 					if (i == keyword.Length - 1) {
+						if (tmpChild.word == null)
+							length++;
 						tmpChild.word  = keyword;
 						tmpChild.color = value;
 						return;
