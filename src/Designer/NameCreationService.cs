@@ -9,7 +9,8 @@ namespace LORREVEX.Framework.Designer
     public class NameCreationService : INameCreationService
     {
         /// <summary>
-        /// Builds the type name plus a number. With none of this type present it returns Name1. If
+        /// Builds the type name plus a number. With none of this type present, or none of them
+        /// numbered, it returns Name1. If
         /// the lowest number found is above 1, it returns one below that; otherwise it returns one
         /// past the highest. Example: Button3 and Button5 give Button2; Button1 and Button4 give
         /// Button5. Gaps in between are never reused.
@@ -49,7 +50,7 @@ namespace LORREVEX.Framework.Designer
                 }
             }
 
-            if (count == 0) return type.Name + "1";
+            if (count == 0 || minValue == Int32.MaxValue) return type.Name + "1";
             if (minValue > 1)  return type.Name + (minValue - 1);
             return type.Name + (maxValue + 1);
         }

@@ -247,11 +247,11 @@ namespace LORREVEX.Framework.Forms
                                                         {
                                                             if (info.CanWrite)
                                                             {
-                                                                // ConvertToString with no culture uses the current
-                                                                // culture, and the text goes in unquoted as a
-                                                                // literal; unlike the bool branch, a null result is
-                                                                // not checked.
-                                                                string content = converter.ConvertToString(value);
+                                                                // The invariant culture keeps a dot as the decimal
+                                                                // separator, as the unquoted script literal needs;
+                                                                // unlike the bool branch, a null result is not
+                                                                // checked.
+                                                                string content = converter.ConvertToInvariantString(value);
 
                                                                 codeLine = "SetValue(\"" + formName + "." + name + "." +
                                                                            info.Name + "\", " + content + ")";
@@ -269,7 +269,9 @@ namespace LORREVEX.Framework.Forms
                                                         {
                                                             if (info.CanWrite)
                                                             {
-                                                                string content = converter.ConvertToString(value);
+                                                                // Backslashes and quotes are escaped to keep one
+                                                                // string literal.
+                                                                string content = converter.ConvertToString(value).Replace("\\", "\\\\").Replace("\"", "\\\"");
 
                                                                 codeLine = "SetValue(\"" + formName + "." + name + "." +
                                                                            info.Name +
@@ -423,7 +425,7 @@ namespace LORREVEX.Framework.Forms
 
                 // A non-empty DefaultNewContent serves as the template for new forms; the entered
                 // name then overwrites the template's title.
-                if (screen.DefaultNewContent != string.Empty)
+                if (screen != null && screen.DefaultNewContent != string.Empty)
                 {
                     hostControl = hostSurfaceManager.GetNewHost(screen.DefaultNewContent, false);
                     hostControl.Parent = dockPanel;
@@ -450,6 +452,7 @@ namespace LORREVEX.Framework.Forms
 
                 traceBox.AddLogLine(new TraceBoxMessage {Color = Color.Blue, Text = "New form created"});
             }
+            frmEntry.Dispose();
         }
 
         private void ExitToolStripMenuItemClick(object sender, EventArgs e)
@@ -498,7 +501,8 @@ namespace LORREVEX.Framework.Forms
         {
             try
             {
-                if (hostControl != null)
+                // Without a screen there is nothing to store the layout in, and nothing to ask.
+                if (hostControl != null && screen != null)
                 {
                     string content = ((BasicHostLoader)hostControl.HostSurface.BasicDesignerLoader).SaveToString();
 
@@ -586,6 +590,7 @@ namespace LORREVEX.Framework.Forms
 
                 traceBox.AddLogLine(new TraceBoxMessage {Color = Color.Blue, Text = "Content loaded"});
             }
+            openFile.Dispose();
         }
 
         private void EditToolStripMenuItemClick(object sender, EventArgs e)

@@ -373,7 +373,7 @@ namespace LORREVEX.Framework.Forms
 		/// </summary>
 		public override string GetPersistString()
 		{
-			if (PersistString != string.Empty)
+			if (!string.IsNullOrEmpty(PersistString))
 			{
 				if (Instance == -1)
 				{
@@ -381,7 +381,7 @@ namespace LORREVEX.Framework.Forms
 				}
 				return PersistString + "_" + Instance;
 			}
-			if (Title != string.Empty)
+			if (!string.IsNullOrEmpty(Title))
 			{
 				if (Instance == -1)
 				{

@@ -364,7 +364,7 @@ namespace LORREVEX.Framework.Forms {
 		
 					ret = endOfString == string.Empty
 						? ByteArrayToString(port.Receive(0, false, 0))
-						: port.ReceiveLine(endOfString, throwTimeoutException, 0);
+						: port.ReceiveLine(endOfString, throwTimeoutException, readTimeout);
 				}
 				if (ret != String.Empty) {
 					if (LineOptions.IsSerIOModul) {

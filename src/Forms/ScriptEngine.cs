@@ -2444,7 +2444,7 @@ namespace LORREVEX.Framework.Forms
 
 			if (regularExpression)
 			{
-				Regex regEx = new Regex(value);
+				Regex regEx = new Regex(value, ignoreCase ? RegexOptions.IgnoreCase : RegexOptions.None);
 				// TextLocation takes the column first and the line second. The search starts at
 				// the caret, runs forward only and does not wrap.
 				Match match = regEx.Match(document.TextContent, document.PositionToOffset(new TextLocation(caret.Column, caret.Line)));

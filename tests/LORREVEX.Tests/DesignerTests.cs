@@ -185,8 +185,26 @@ namespace LORREVEX.Tests
 				Assert.Contains("public void Panel_A_Button1_Click()", mainForm.ScriptEngine.ScriptText);
 
 				Answer("MessageBoxForm", "No");
+				TypeDescriptor.GetProperties(Designed(designer, "Button1"))["Name"].SetValue(Designed(designer, "Button1"), "Start");
+				AddTool(designer, "Button");
+				Assert.Equal("Start,Button1", Names(designer));
 				designer.Close();
 				mainForm.ForceClose();
+			});
+		}
+
+		[Fact]
+		public void DesignerWithoutAScreenMakesANewFormAndCloses()
+		{
+			Ui.Run(() =>
+			{
+				Designer designer = new Designer();
+				designer.Show();
+				Answer("EnterDesignerFormName", "okButton", f => Ui.Field<TextBox>(f, "formTitleTextBox").Text = "Loose");
+				Edit(designer, "new");
+				Assert.Equal("Loose", ((Form)Host(designer).RootComponent).Text);
+				designer.Close();
+				Assert.True(designer.IsDisposed);
 			});
 		}
 

@@ -25,7 +25,7 @@ namespace LORREVEX.Tests
 			Ui.Run(() =>
 			{
 				Logger logger = new Logger(System.IO.Path.Combine(Ui.NewDataFolder(), "Test.log"));
-				FTDI ftdi = new FTDI(logger, null, "FTDI", new LineOptions { Active = true, Port = "LOOP1", EndOfString = @"\r\n" }, 0);
+				FTDI ftdi = new FTDI(logger, null, "FTDI", new LineOptions { Active = true, Port = "LOOP1", EndOfString = @"\r\n", ReadTimeout = 3000 }, 0);
 				Func<string, bool> enabled = name => Ui.Find(ftdi, name).Enabled;
 				Assert.True(enabled("openButton") && enabled("readButton"));
 				Assert.False(enabled("closeButton") || enabled("writeButton"));
@@ -35,6 +35,9 @@ namespace LORREVEX.Tests
 				Assert.True(ftdi.DataAvailable());
 				Assert.Equal("hello", ftdi.PortRead(TraceLevel.Normal, "", "", 0, 0, "", true, ""));
 				Assert.False(ftdi.DataAvailable());
+				System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+				Assert.Equal("", ftdi.PortRead(TraceLevel.Normal, "", "", 100, 0, "", false, ""));
+				Assert.True(watch.ElapsedMilliseconds < 1500);
 				ftdi.WaitForCts(100);
 				ftdi.ClosePort();
 				Assert.False(ftdi.IsOpen());
