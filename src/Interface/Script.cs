@@ -491,52 +491,41 @@ namespace LORREVEX.Framework.Interface
         public AsyncHelper BeginAsync()
 		{
 			// Runs Main under the name "Main", so only one Main can be tracked at a time.
-			CheckBeginAsync("Main");
-			var helper = new AsyncHelper(this, "Main", delegate { Main(); });
-			return BeginAsync(helper);
+			return BeginAsync("Main", () => new AsyncHelper(this, "Main", delegate { Main(); }));
 		}
 
 		public AsyncHelper BeginAsync(string instanceName, VoidDelegate asyncDelegate)
 		{
-			CheckBeginAsync(instanceName);
-			var helper = new AsyncHelper(this, instanceName, asyncDelegate);
-			return BeginAsync(helper);
+			return BeginAsync(instanceName, () => new AsyncHelper(this, instanceName, asyncDelegate));
 		}
 
 		public AsyncHelper BeginAsync(string instanceName, DoubleDelegate asyncDelegate)
 		{
-			CheckBeginAsync(instanceName);
-			var helper = new AsyncHelper(this, instanceName, asyncDelegate);
-			return BeginAsync(helper);
+			return BeginAsync(instanceName, () => new AsyncHelper(this, instanceName, asyncDelegate));
 		}
 
 		public AsyncHelper BeginAsync(string instanceName, DoubleArrayDelegate asyncDelegate)
 		{
-			CheckBeginAsync(instanceName);
-			var helper = new AsyncHelper(this, instanceName, asyncDelegate);
-			return BeginAsync(helper);
+			return BeginAsync(instanceName, () => new AsyncHelper(this, instanceName, asyncDelegate));
 		}
 
 		public AsyncHelper BeginAsync(string instanceName, StringDelegate asyncDelegate)
 		{
-			CheckBeginAsync(instanceName);
-			var helper = new AsyncHelper(this, instanceName, asyncDelegate);
-			return BeginAsync(helper);
+			return BeginAsync(instanceName, () => new AsyncHelper(this, instanceName, asyncDelegate));
 		}
 
 		public AsyncHelper BeginAsync(string instanceName, StringArrayDelegate asyncDelegate)
 		{
-			CheckBeginAsync(instanceName);
-			var helper = new AsyncHelper(this, instanceName, asyncDelegate);
-			return BeginAsync(helper);
+			return BeginAsync(instanceName, () => new AsyncHelper(this, instanceName, asyncDelegate));
 		}
 
-		private AsyncHelper BeginAsync(AsyncHelper helper)
+		private AsyncHelper BeginAsync(string instanceName, Func<AsyncHelper> start)
 		{
-			// Names are unique among tracked helpers. The callers check the name before the call
-			// starts: a finished helper with the same name is dropped and replaced; a running one
-			// makes them throw.
-			var ah = helper;
+			// Names are unique among tracked helpers. The name is checked before the call starts:
+			// a finished helper with the same name is dropped and replaced; a running one makes
+			// this throw.
+			CheckBeginAsync(instanceName);
+			var ah = start();
 			asyncHelperList.Add(ah);
 			return ah;
 		}

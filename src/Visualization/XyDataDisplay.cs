@@ -745,6 +745,9 @@ namespace LORREVEX.Framework.Visualization
             double xMin = double.MaxValue;
             int channels = data.GetLength(0);
             int points = data.GetLength(1);
+            // Where a raw zero lands on each scale, as the export maps it.
+            double yZero = this.yScaleMinimum - this.yMinimum * (this.yScaleMaximum - this.yScaleMinimum) / (this.yMaximum - this.yMinimum);
+            double xZero = this.xScaleMinimum - this.xMinimum * (this.xScaleMaximum - this.xScaleMinimum) / (this.xMaximum - this.xMinimum);
 
             if (channels > 0)
             {
@@ -766,12 +769,12 @@ namespace LORREVEX.Framework.Visualization
 
                     for (int p = 0; p < points; p++)
                     {
-                        double value = data[c, p, 1] * yFac + this.yScaleMinimum - this.yMinimum * (this.yScaleMaximum - this.yScaleMinimum) / (this.yMaximum - this.yMinimum);
+                        double value = data[c, p, 1] * yFac + yZero;
 
                         yMax = Math.Max(yMax, value);
                         yMin = Math.Min(yMin, value);
 
-                        value = data[c, p, 0] * xFac + this.xScaleMinimum - this.xMinimum * (this.xScaleMaximum - this.xScaleMinimum) / (this.xMaximum - this.xMinimum);
+                        value = data[c, p, 0] * xFac + xZero;
 
                         xMax = Math.Max(xMax, value);
                         xMin = Math.Min(xMin, value);
