@@ -1653,7 +1653,9 @@ namespace LORREVEX.Framework.Visualization
 
         private void CopyToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            using (Bitmap bmp = new Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height))
+            // The clipboard owns the bitmap from here on and may render it only when it is read,
+            // so it is not disposed here.
+            Bitmap bmp = new Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height);
             using (Graphics g = Graphics.FromImage(bmp))
             using (Brush brush = new SolidBrush(this.BackColor))
             {

@@ -99,6 +99,8 @@ namespace LORREVEX.Tests
 				display.ExportPicture(png);
 				using (Image image = Image.FromFile(png))
 					Assert.True(image.Width > 0);
+				MenuItem(display, "Copy").PerformClick();
+				Assert.True(Clipboard.ContainsImage());
 				display.XyZoomRanges = new[] { new XyZoomRanges { Name = "Hot", ScaleMinimum = 20, ScaleMaximum = 100, ViewMinimum = 20, ViewMaximum = 50 } };
 				MenuItem(display, "Hot").PerformClick();
 				Assert.Equal(50, display.YViewMaximum, 6);
