@@ -152,14 +152,14 @@ namespace LORREVEX.Framework.Interface
 
 		public static byte[] ExtractMessage(byte[] message, int start)
 		{
-			// 0x7fff acts as "to the end" for up to 32767 bytes after start.
-			return ExtractMessage(message, start, 0x7fff /* Short.MaxValue */);
+			// short.MaxValue acts as "to the end" for up to 32767 bytes after start.
+			return ExtractMessage(message, start, short.MaxValue);
 		}
 
 		public static byte[] ExtractMessage(byte[] message)
 		{
 			// Returns the bytes from index 5 onward.
-			return ExtractMessage(message, 5, 0x7fff /* Short.MaxValue */);
+			return ExtractMessage(message, 5, short.MaxValue);
 		}
 
 		public static short MessageToShort(byte[] message, int index)
