@@ -92,9 +92,9 @@ namespace LORREVEX.Framework.Interface
 		    // 0xFF}. A token that is not hex or exceeds FF throws; empty input gives an empty
 		    // array.
 		    string[] strMessage = message.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-			int int32Length = strMessage.Length;
-			byte[] byteMessage = new byte[int32Length];
-			for (int i = 0; i < int32Length; i++)
+			int length = strMessage.Length;
+			byte[] byteMessage = new byte[length];
+			for (int i = 0; i < length; i++)
 			{
 				byteMessage[i] = Convert.ToByte(strMessage[i], 16);
 			}
