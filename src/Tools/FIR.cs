@@ -15,16 +15,16 @@ namespace LORREVEX.Framework.Tools
     double[,] coefficients;
     double[,] lastData;
 
-    bool ku = false;
+    bool active = false;
     public bool FilterActiv
     {
       get
       {
-        return ku;
+        return active;
       }
       private set
       {
-        ku = value;
+        active = value;
       }
     }
 
