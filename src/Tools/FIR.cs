@@ -293,11 +293,11 @@ namespace LORREVEX.Framework.Tools
         // h0, h1, h2. Each is divided by the transform length 2*fftOrder.
         for ( int i = order - 1; i >= 0; i-- )
         {
-          coefficients[chan, index++] = data[0, i * 2] / (double)( fftOrder * 2 );
+          coefficients[chan, index++] = data[0, i * 2] / ( fftOrder * 2 );
         }
         for ( int i = 1; i < order; i++ )
         {
-          coefficients[chan, index++] = data[0, i * 2] / (double)( fftOrder * 2 );
+          coefficients[chan, index++] = data[0, i * 2] / ( fftOrder * 2 );
         }
         // Hanning weights run from 0 at both ends to 1 at the centre: 5 taps get 0, 0.5, 1, 0.5,
         // 0. Any other window type leaves the taps unchanged.
@@ -307,7 +307,7 @@ namespace LORREVEX.Framework.Tools
           case FFTWindow.FFTWindowType.Hanning:
             for ( int c = 0; c <= coefficientLength; c++ )
             {
-              coefficients[chan, c] *= 0.5 * ( 1 - Math.Cos( 2 * Math.PI * ( (double)c ) / (double)( coefficientLength ) ) );
+              coefficients[chan, c] *= 0.5 * ( 1 - Math.Cos( 2 * Math.PI * c / coefficientLength ) );
             }
             break;
         }
