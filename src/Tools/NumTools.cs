@@ -92,10 +92,9 @@ namespace LORREVEX.Framework.Tools
 			StringBuilder literal = new StringBuilder();
 			StringBuilder printable = new StringBuilder();
 			bool printableonly = !forceHex;
-			string mystr = input;
-			for (int i = 0; i < mystr.Length; i++)
+			for (int i = 0; i < input.Length; i++)
 			{
-				char c = mystr[i];
+				char c = input[i];
 				// Chars above 0xFF print more than two digits, e.g. 0x20AC gives "20AC".
 				literal.AppendFormat("{0:X2} ", (int)c);
 				if (IsPrintableCharacter(c))
@@ -197,7 +196,7 @@ namespace LORREVEX.Framework.Tools
 				unitText = baseUnit;
 			{
 				int dividexp = decimals - comma - 1 + unit * 3;
-				double tmpValue = Math.Round(value * Math.Pow(10.0, (double)(decimals - comma - 1))) / Math.Pow(10.0, (double)(dividexp));
+				double tmpValue = Math.Round(value * Math.Pow(10.0, decimals - comma - 1)) / Math.Pow(10.0, dividexp);
 				return tmpValue.ToString(dividexp > 0 ? "0.".PadRight(2 + Math.Min(decimals - 1, dividexp), '0') : "0") + " " + unitText;
 			}
 		}
