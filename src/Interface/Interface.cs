@@ -90,7 +90,7 @@ namespace LORREVEX.Framework.Interface
 		{
 			// Reads go through the main form's invoke helpers instead of touching the form from
 			// the calling thread.
-			return (double)MainForm.SafeDoubleInvoke((DoubleDelegate ) delegate {return MainForm.GetValue(name); });
+			return MainForm.SafeDoubleInvoke((DoubleDelegate ) delegate {return MainForm.GetValue(name); });
 		}
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace LORREVEX.Framework.Interface
 		/// <param name="value">The parameter's value.</param>
 		public void GetValue(String name, out String value)
 		{
-			value = (String)MainForm.SafeStringInvoke((StringDelegate ) delegate {return MainForm.GetString(name); });
+			value = MainForm.SafeStringInvoke((StringDelegate ) delegate {return MainForm.GetString(name); });
 		}
 
 		/// <summary>
@@ -110,12 +110,12 @@ namespace LORREVEX.Framework.Interface
 		/// <param name="value">The parameter's value.</param>
 		public void GetValue(String name, out double value)
 		{
-			value = (double)MainForm.SafeDoubleInvoke((DoubleDelegate ) delegate {return MainForm.GetValue(name); });
+			value = MainForm.SafeDoubleInvoke((DoubleDelegate ) delegate {return MainForm.GetValue(name); });
 		}
 
 		public String GetString(String name)
 		{
-			return (String)MainForm.SafeStringInvoke((StringDelegate ) delegate {return MainForm.GetString(name); });
+			return MainForm.SafeStringInvoke((StringDelegate ) delegate {return MainForm.GetString(name); });
 		}
 		/// <summary>
 		/// Sets the value of the specified parameter.
@@ -192,12 +192,12 @@ namespace LORREVEX.Framework.Interface
 		
 		public double[] GetStream(String name)
 		{
-			return (double[])MainForm.SafeDoubleArrayInvoke((DoubleArrayDelegate ) delegate {return MainForm.GetStream(name); });
+			return MainForm.SafeDoubleArrayInvoke((DoubleArrayDelegate ) delegate {return MainForm.GetStream(name); });
 		}
 
 		public String[] GetStringStream(String name)
 		{
-			return (String[])MainForm.SafeStringArrayInvoke((StringArrayDelegate ) delegate {return MainForm.GetStringStream(name); });
+			return MainForm.SafeStringArrayInvoke((StringArrayDelegate ) delegate {return MainForm.GetStringStream(name); });
 		}
 
 		public void Close()
