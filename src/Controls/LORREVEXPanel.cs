@@ -89,8 +89,8 @@ namespace LORREVEX.Framework.Controls
 		private void EnableControl()
 		{
 			bool isOKToEnable = enabled 
-				&& ((int)this.testMode >=  (int)this.allowedTestMode) 
-				&& ((int)this.userLevel >= (int)this.allowedUserLevel);
+				&& (this.testMode >=  this.allowedTestMode) 
+				&& (this.userLevel >= this.allowedUserLevel);
 
 			if (base.Enabled != isOKToEnable)
 			{

@@ -86,7 +86,7 @@ namespace LORREVEX.Framework.Controls
             // Enabled only if the own flag is set, the test mode is at least the allowed one, and
             // the user level is not below the allowed one; compares enum values numerically, so
             // enum member order defines rank.
-            bool setEnabled = enabled && (int)testMode >= (int)allowedTestMode && !((int)userLevel < (int)allowedUserLevel);
+            bool setEnabled = enabled && testMode >= allowedTestMode && !(userLevel < allowedUserLevel);
 
             // Writes the base property only when the result differs.
             if (base.Enabled != setEnabled)
