@@ -30,7 +30,7 @@ namespace LORREVEX.Forms
 
     #endregion
 
-    #region Region
+    #region Initialize forms
 
         protected override void InitializeForms()
         {
