@@ -15,8 +15,6 @@ using LORREVEX.Framework.Options;
 using LORREVEX.Framework.Tools;
 using LORREVEX.Options;
 
-using DraveVan;
-
 
 #endregion
 
