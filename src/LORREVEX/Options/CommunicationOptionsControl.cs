@@ -21,11 +21,11 @@ namespace LORREVEX.Options
         /// The alive check interval is limited to 5–120 seconds.
         /// </summary>
         private NumericUpDown aliveCheckIntervalNumericUpDown;
-        private Label aliveCheckInterval;
+        private Label aliveCheckIntervalLabel;
         /// <summary>
         /// This box edits the timeout, limited to 100–3000 ms, per its Tag and label.
         /// </summary>
-        private NumericUpDown numericUpDown1;
+        private NumericUpDown timeoutNumericUpDown;
         private Label timeoutLabel;
         private Label machineLabel;
         private TextBox machineTextBox;
@@ -49,14 +49,14 @@ namespace LORREVEX.Options
             this.endOfMessageLabel = new System.Windows.Forms.Label();
             this.endOfMessageTextBox = new System.Windows.Forms.TextBox();
             this.aliveCheckIntervalNumericUpDown = new System.Windows.Forms.NumericUpDown();
-            this.aliveCheckInterval = new System.Windows.Forms.Label();
-            this.numericUpDown1 = new System.Windows.Forms.NumericUpDown();
+            this.aliveCheckIntervalLabel = new System.Windows.Forms.Label();
+            this.timeoutNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.timeoutLabel = new System.Windows.Forms.Label();
             this.machineLabel = new System.Windows.Forms.Label();
             this.machineTextBox = new System.Windows.Forms.TextBox();
             ((System.ComponentModel.ISupportInitialize)(this.remotePortNumericUpDown)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.aliveCheckIntervalNumericUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.timeoutNumericUpDown)).BeginInit();
             this.SuspendLayout();
             // 
             // remoteHostLabel
@@ -138,33 +138,33 @@ namespace LORREVEX.Options
             0,
             0});
             // 
-            // aliveCheckInterval
+            // aliveCheckIntervalLabel
             // 
-            this.aliveCheckInterval.AutoSize = true;
-            this.aliveCheckInterval.Location = new System.Drawing.Point(9, 94);
-            this.aliveCheckInterval.Name = "aliveCheckInterval";
-            this.aliveCheckInterval.Size = new System.Drawing.Size(108, 13);
-            this.aliveCheckInterval.TabIndex = 158;
-            this.aliveCheckInterval.Text = "Alive check interval [s]";
+            this.aliveCheckIntervalLabel.AutoSize = true;
+            this.aliveCheckIntervalLabel.Location = new System.Drawing.Point(9, 94);
+            this.aliveCheckIntervalLabel.Name = "aliveCheckIntervalLabel";
+            this.aliveCheckIntervalLabel.Size = new System.Drawing.Size(108, 13);
+            this.aliveCheckIntervalLabel.TabIndex = 158;
+            this.aliveCheckIntervalLabel.Text = "Alive check interval [s]";
             // 
-            // numericUpDown1
+            // timeoutNumericUpDown
             // 
-            this.numericUpDown1.Location = new System.Drawing.Point(125, 118);
-            this.numericUpDown1.Maximum = new decimal(new int[] {
+            this.timeoutNumericUpDown.Location = new System.Drawing.Point(125, 118);
+            this.timeoutNumericUpDown.Maximum = new decimal(new int[] {
             3000,
             0,
             0,
             0});
-            this.numericUpDown1.Minimum = new decimal(new int[] {
+            this.timeoutNumericUpDown.Minimum = new decimal(new int[] {
             100,
             0,
             0,
             0});
-            this.numericUpDown1.Name = "numericUpDown1";
-            this.numericUpDown1.Size = new System.Drawing.Size(147, 20);
-            this.numericUpDown1.TabIndex = 161;
-            this.numericUpDown1.Tag = "Value:CommunicationOptions.Timeout";
-            this.numericUpDown1.Value = new decimal(new int[] {
+            this.timeoutNumericUpDown.Name = "timeoutNumericUpDown";
+            this.timeoutNumericUpDown.Size = new System.Drawing.Size(147, 20);
+            this.timeoutNumericUpDown.TabIndex = 161;
+            this.timeoutNumericUpDown.Tag = "Value:CommunicationOptions.Timeout";
+            this.timeoutNumericUpDown.Value = new decimal(new int[] {
             100,
             0,
             0,
@@ -201,10 +201,10 @@ namespace LORREVEX.Options
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.Controls.Add(this.machineLabel);
             this.Controls.Add(this.machineTextBox);
-            this.Controls.Add(this.numericUpDown1);
+            this.Controls.Add(this.timeoutNumericUpDown);
             this.Controls.Add(this.timeoutLabel);
             this.Controls.Add(this.aliveCheckIntervalNumericUpDown);
-            this.Controls.Add(this.aliveCheckInterval);
+            this.Controls.Add(this.aliveCheckIntervalLabel);
             this.Controls.Add(this.endOfMessageLabel);
             this.Controls.Add(this.endOfMessageTextBox);
             this.Controls.Add(this.remotePortNumericUpDown);
@@ -216,7 +216,7 @@ namespace LORREVEX.Options
             this.Title = "Communication";
             ((System.ComponentModel.ISupportInitialize)(this.remotePortNumericUpDown)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.aliveCheckIntervalNumericUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.timeoutNumericUpDown)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
