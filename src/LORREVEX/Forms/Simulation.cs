@@ -248,7 +248,7 @@ namespace LORREVEX.Forms
     private LORREVEXButton clearStatusButton;
     #endregion
 
-    #region Region
+    #region Dispose and designer code
         /// <summary> 
         /// Bereinigen aller verwendeten Ressourcen.
         /// </summary>
