@@ -11,18 +11,16 @@ namespace LORREVEX.Framework.TextEditor.Src.Actions
 			// If any marker is folded, all are unfolded; only when none is folded are all folded.
 			// With no markers nothing changes.
 			bool folded = true;
-			foreach (var f in textArea.Document.FoldingManager.FoldMarker)
+			foreach (FoldMarker marker in textArea.Document.FoldingManager.FoldMarker)
 			{
-				FoldMarker marker = f as FoldMarker;
 				if (marker.IsFolded)
 				{
 					folded = false;
 					break;
 				}
 			}
-			foreach (var f in textArea.Document.FoldingManager.FoldMarker)
+			foreach (FoldMarker marker in textArea.Document.FoldingManager.FoldMarker)
 			{
-				FoldMarker marker = f as FoldMarker;
 				marker.IsFolded = folded;
 			}
 			textArea.Document.FoldingManager.NotifyFoldingsChanged(EventArgs.Empty);
@@ -32,9 +30,8 @@ namespace LORREVEX.Framework.TextEditor.Src.Actions
 	{
 		public override void Execute(TextArea textArea)
 		{
-			foreach (var f in textArea.Document.FoldingManager.FoldMarker)
+			foreach (FoldMarker marker in textArea.Document.FoldingManager.FoldMarker)
 			{
-				FoldMarker marker = f as FoldMarker;
 				// Member bodies and regions fold; every other fold type is unfolded.
 				marker.IsFolded = (marker.FoldType == FoldType.MemberBody || marker.FoldType == FoldType.Region);
 			}
