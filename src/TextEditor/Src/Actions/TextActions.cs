@@ -148,7 +148,6 @@ namespace LORREVEX.Framework.TextEditor.Src.Actions
 				if (lineSegment.Length > 0) {
 					int length = 0;
 	
-					length = 0;
 					// Only the leading whitespace run is collected, and the rest of the line is
 					// not touched.
 					while (length < lineSegment.Length) {

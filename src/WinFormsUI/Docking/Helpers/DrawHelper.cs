@@ -96,7 +96,6 @@ namespace LORREVEX.Framework.WinFormsUI.Docking.Helpers
                     {
                         colOpaquePixel = col;
                         int colNext = col;
-                        colNext = colOpaquePixel;
                         for (; colNext < Bitmap.Width; colNext++)
                             if (Bitmap.GetPixel(colNext, row) == colorTransparent)
                                 break;
