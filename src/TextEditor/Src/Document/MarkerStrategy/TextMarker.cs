@@ -1,3 +1,0 @@
-namespace LORREVEX.Framework.TextEditor.Src.Document.MarkerStrategy
-{
-}

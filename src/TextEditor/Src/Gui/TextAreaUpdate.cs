@@ -1,5 +1,0 @@
-using LORREVEX.Framework.TextEditor.Src.Document;
-
-namespace LORREVEX.Framework.TextEditor.Src.Gui
-{
-}
