@@ -12,12 +12,12 @@ namespace LORREVEX.Framework.Designer {
             if (options.Parent != null)
                 return;
 
-            System.Windows.Forms.Design.DesignerOptions options2 = new System.Windows.Forms.Design.DesignerOptions();
-            options2.UseSnapLines = true;
-            options2.UseSmartTags = true;
+            System.Windows.Forms.Design.DesignerOptions designerOptions = new System.Windows.Forms.Design.DesignerOptions();
+            designerOptions.UseSnapLines = true;
+            designerOptions.UseSmartTags = true;
 
-            DesignerOptionCollection options3 = CreateOptionCollection(options, "WindowsFormsDesigner", null);
-            CreateOptionCollection(options3, "General", options2);
+            DesignerOptionCollection rootOptions = CreateOptionCollection(options, "WindowsFormsDesigner", null);
+            CreateOptionCollection(rootOptions, "General", designerOptions);
         }
     }
 }
