@@ -287,20 +287,20 @@ namespace LORREVEX.Framework.Forms
 
         private void HTMLExport()
         {
-            string @file = exportNameTextBox.Text;
+            string file = exportNameTextBox.Text;
 
-            if (@file != string.Empty)
+            if (file != string.Empty)
             {
                 Config.ReportSettings.ShowProgress = true;
 
                 FastReport.Export.Html.HTMLExport html = new FastReport.Export.Html.HTMLExport();
                 html.ShowProgress = true;
 
-                report.Export(html, @file);
+                report.Export(html, file);
 
                 if (report.Engine.TotalPages == 1)
                 {
-                    AdjustReport(@file);
+                    AdjustReport(file);
                 }
             }
         }
