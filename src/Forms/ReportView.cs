@@ -188,9 +188,9 @@ namespace LORREVEX.Framework.Forms
 
                 if (reportParameters != null)
                 {
-                    foreach (NameValueParameter toolStripParams in reportParameters)
+                    foreach (NameValueParameter reportParameter in reportParameters)
                     {
-                        report.SetParameterValue(toolStripParams.Name, toolStripParams.Value);
+                        report.SetParameterValue(reportParameter.Name, reportParameter.Value);
                     }
                 }
 
@@ -266,9 +266,9 @@ namespace LORREVEX.Framework.Forms
 
                 if (reportParameters != null)
                 {
-                    foreach (NameValueParameter toolStripParams in reportParameters)
+                    foreach (NameValueParameter reportParameter in reportParameters)
                     {
-                        report.SetParameterValue(toolStripParams.Name, toolStripParams.Value);
+                        report.SetParameterValue(reportParameter.Name, reportParameter.Value);
                     }
                 }
 
