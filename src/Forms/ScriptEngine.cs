@@ -2497,7 +2497,7 @@ namespace LORREVEX.Framework.Forms
 		{
 			try
 			{
-				SendWait("^c", copyToolStripMenuItem);
+				PerformKeystroke("^c", copyToolStripMenuItem);
 			}
 			catch (Exception exc)
 			{
@@ -2510,7 +2510,7 @@ namespace LORREVEX.Framework.Forms
 		/// Does what the keystroke would do on the editor that opened the menu. Sending the keys
 		/// with SendKeys does not reach the editor under Mono.
 		/// </summary>
-		private static void SendWait(string keys, ToolStripMenuItem toolStripMenuItem)
+		private static void PerformKeystroke(string keys, ToolStripMenuItem toolStripMenuItem)
 		{
 			TextBoxBase editor = (TextBoxBase)((ContextMenuStrip)toolStripMenuItem.Owner).SourceControl;
 			switch (keys)
@@ -2533,7 +2533,7 @@ namespace LORREVEX.Framework.Forms
 		{
 			try
 			{
-				SendWait("^v", pasteToolStripMenuItem);
+				PerformKeystroke("^v", pasteToolStripMenuItem);
 			}
 			catch (Exception exc)
 			{
@@ -2548,7 +2548,7 @@ namespace LORREVEX.Framework.Forms
 		{
 			try
 			{
-				SendWait("^x", cutToolStripMenuItem);
+				PerformKeystroke("^x", cutToolStripMenuItem);
 			}
 			catch (Exception exc)
 			{
@@ -2563,7 +2563,7 @@ namespace LORREVEX.Framework.Forms
 		{
 			try
 			{
-				SendWait("{DEL}", deleteToolStripMenuItem);
+				PerformKeystroke("{DEL}", deleteToolStripMenuItem);
 			}
 			catch (Exception exc)
 			{
@@ -2578,7 +2578,7 @@ namespace LORREVEX.Framework.Forms
 		{
 			try
 			{
-				SendWait("^a", selectAllToolStripMenuItem);
+				PerformKeystroke("^a", selectAllToolStripMenuItem);
 			}
 			catch (Exception exc)
 			{
