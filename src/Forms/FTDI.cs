@@ -134,7 +134,7 @@ namespace LORREVEX.Framework.Forms {
 					ParsedEndOfString = NumTools.ParseString(LineOptions.EndOfString);
 		
 					port = new FtdiHardware(LineOptions.Port,  // Port
-						(Byte)0,                               // ftdiInterfaceNumber
+						0,                                     // ftdiInterfaceNumber
 						LineOptions.ReadBufferSize,            // readBufferSize
 						500,                                   // inTransferSize
 						(uint)LineOptions.WriteTimeout,        // writeTimeout
