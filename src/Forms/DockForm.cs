@@ -49,9 +49,9 @@ namespace LORREVEX.Framework.Forms
 			// The caption shows a one-based number, so instance 0 reads "Title 1", while
 			// GetPersistString uses the raw value and gives "Title_0". An instance of -1 means a
 			// single window and shows no number.
-			string value = title + " " + (instance + 1);
-			Text = value;
-			TabText = value;
+			string caption = title + " " + (instance + 1);
+			Text = caption;
+			TabText = caption;
 		}
 
 		public DockForm(Logger.Logger logger, Trace trace, string title, int instance)
@@ -71,9 +71,9 @@ namespace LORREVEX.Framework.Forms
 				TabText = title;
 				return;
 			}
-			string value = title + " " + (instance + 1);
-			Text = value;
-			TabText = value;
+			string caption = title + " " + (instance + 1);
+			Text = caption;
+			TabText = caption;
 		}
 
 		public DockForm(Logger.Logger logger, Trace trace, string title)
