@@ -300,9 +300,8 @@ namespace LORREVEX.Framework.Forms
                                     lstCodeLineGet.Sort();
                                     lstCodeLineEvent.Sort();
 
-                                    foreach (var s in lstCodeLine)
+                                    foreach (var line in lstCodeLine)
                                     {
-                                        string line = s;
                                         traceBox.AddLogLine(new TraceBoxMessage
                                                                 {
                                                                     Color = Color.DarkGreen, Text = line,
@@ -310,9 +309,8 @@ namespace LORREVEX.Framework.Forms
                                                                 });
                                     }
 
-                                    foreach (var s in lstCodeLineGet)
+                                    foreach (var line in lstCodeLineGet)
                                     {
-                                        string line = s;
                                         traceBox.AddLogLine(new TraceBoxMessage
                                                                 {
                                                                     Color = Color.Brown, Text = line,
@@ -320,9 +318,8 @@ namespace LORREVEX.Framework.Forms
                                                                 });
                                     }
 
-                                    foreach (var s in lstCodeLineEvent)
+                                    foreach (var line in lstCodeLineEvent)
                                     {
-                                        string line = s;
                                         traceBox.AddLogLine(new TraceBoxMessage
                                                                 {
                                                                     Color = Color.DarkRed, Text = line,
@@ -372,9 +369,8 @@ namespace LORREVEX.Framework.Forms
 
                                     lstCode.Sort();
 
-                                    foreach (var s in lstCode)
+                                    foreach (var line in lstCode)
                                     {
-                                        string line = s;
                                         traceBox.AddLogLine(new TraceBoxMessage
                                                                 {
                                                                     Color = Color.DarkSlateBlue, Text = line,
