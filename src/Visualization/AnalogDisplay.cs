@@ -13,7 +13,7 @@ namespace LORREVEX.Framework.Visualization
     [ToolboxBitmap(typeof(Led), "AnalogDisplay.bmp")]
     public class AnalogDisplay : UserControl
     {
-        string ho;
+        string name;
 
         public AnalogDisplay()
         {
@@ -58,12 +58,12 @@ namespace LORREVEX.Framework.Visualization
 
         /// <summary>
         /// This hides Control.Name, so assignments made through this class, including the one in
-        /// InitializeComponent, set only the ho field.
+        /// InitializeComponent, set only the name field.
         /// </summary>
         public string Name
         {
-            get { return ho; }
-            set { ho = value; }
+            get { return name; }
+            set { name = value; }
         }
 
         private System.ComponentModel.IContainer components = null;
@@ -662,7 +662,7 @@ namespace LORREVEX.Framework.Visualization
         private void CalculateLimits(out double centerX, out double centerY, out double outerRadius, out double innerRadius, out double offset)
         {
             int virtualWidth = ClientRectangle.Width;
-            double width = (double)virtualWidth - 2 * scaleBorderX;
+            double width = virtualWidth - 2 * scaleBorderX;
             // scaleAngle/360*PI is half the scale angle in radians. Its cosine is positive, making
             // this negative, only below 180 degrees.
             double angularOffset = -Math.Cos(scaleAngle / 360 * Math.PI);
