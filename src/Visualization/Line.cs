@@ -18,14 +18,14 @@ namespace LORREVEX.Framework.Visualization
 		}
 		
 		/// <summary>
-		/// The width and height parameters are the end point's coordinates, not sizes. A null pen,
+		/// endX and endY are the end point's coordinates. A null pen,
 		/// meaning the border is off, draws nothing; a pen is disposed once drawn.
 		/// </summary>
-		private static void DrawLine(Graphics graphics, Pen pen, float x, float y, float width, float height)
+		private static void DrawLine(Graphics graphics, Pen pen, float x, float y, float endX, float endY)
 		{
 			if (pen != null)
 			{
-				graphics.DrawLine(pen, x, y, width, height);
+				graphics.DrawLine(pen, x, y, endX, endY);
 				pen.Dispose();
 			}
 		}
