@@ -12,7 +12,7 @@ namespace LORREVEX.Framework.Visualization
             // Transparency is a percentage: 0 gives alpha 255 (opaque) and 100 gives 0. Results
             // outside that range are clamped to 0..255.
             var fillBrush = new SolidBrush(Color.FromArgb(
-                (int)System.Math.Min(255, System.Math.Max(0, 255 - (FillTransparency * 255 / 100))),
+                System.Math.Min(255, System.Math.Max(0, 255 - (FillTransparency * 255 / 100))),
                 FillColor.R,
                 FillColor.G,
                 FillColor.B));
@@ -23,7 +23,7 @@ namespace LORREVEX.Framework.Visualization
             DrawRect(
                 e.Graphics,
                 DrawBorder ? new Pen(Color.FromArgb(
-                    (int)System.Math.Min(255, System.Math.Max(0, 255 - (BorderTransparency * 255 / 100))),
+                    System.Math.Min(255, System.Math.Max(0, 255 - (BorderTransparency * 255 / 100))),
                     BorderColor.R,
                     BorderColor.G,
                     BorderColor.B),BorderWidth)  : null,
