@@ -110,15 +110,15 @@ namespace LORREVEX.Framework.Visualization
         updateActive = true;
         // Data is laid out as [channel, sample].
         int channels = dataDisplay.Data.GetLength(0);
-        int data     = dataDisplay.Data.GetLength(1);
+        int samples  = dataDisplay.Data.GetLength(1);
         // With no samples, nothing is updated and every field keeps its previous text.
-        if (data > 0)
+        if (samples > 0)
         {
 
           // Maximum is set before Value because NumericUpDown throws when Value lies outside
           // Minimum..Maximum.
-          index1NumericUpDown.Maximum = data-1;
-          index2NumericUpDown.Maximum = data-1;
+          index1NumericUpDown.Maximum = samples-1;
+          index2NumericUpDown.Maximum = samples-1;
           channelCursor1NumericUpDown.Maximum = channels;
                      
           index1NumericUpDown.Value = dataDisplay.Cursor1;
@@ -131,12 +131,12 @@ namespace LORREVEX.Framework.Visualization
           // cursor 250 and 1000 samples give 2.5.
           double time1 = 
             (dataDisplay.TimeScaleMaximum - dataDisplay.TimeScaleMinimum) * dataDisplay.Cursor1 /
-            data;
+            samples;
           time1TextBox.Text = time1.ToString("0.00000");
 
           double time2 = 
             (dataDisplay.TimeScaleMaximum - dataDisplay.TimeScaleMinimum) * dataDisplay.Cursor2 /
-            data;
+            samples;
           time2TextBox.Text = time2.ToString("0.00000");
 
           double scaling, shifting;
@@ -190,13 +190,13 @@ namespace LORREVEX.Framework.Visualization
       double range =
         dataDisplay.AmplitudeMaximum -
         dataDisplay.AmplitudeMinimum;
-      double point =
+      double scaleRange =
         dataDisplay.AmplitudeScaleMaximum -
         dataDisplay.AmplitudeScaleMinimum;
 
       // Amplitude 0..10 shown on a 0..100 scale gives scaleTotal 10. If both spans are zero, the
       // result is NaN rather than an exception.
-      double scaleTotal = point / range;
+      double scaleTotal = scaleRange / range;
 
       if (dataDisplay.LogAmplitude)
       {
@@ -231,20 +231,20 @@ namespace LORREVEX.Framework.Visualization
     private void SetMinMax()
     {
       int channels = dataDisplay.Data.GetLength(0);
-      int data     = dataDisplay.Data.GetLength(1);
+      int samples  = dataDisplay.Data.GetLength(1);
 
       // updateActive is false here, so this also sets Cursor2Channel through its ValueChanged
       // handler.
       channelCursor2NumericUpDown.Value = channelCursor1NumericUpDown.Value;
 
       // The channel check keeps the scan inside Data.
-      if (data > 0 && dataDisplay.Cursor1Channel < channels)
+      if (samples > 0 && dataDisplay.Cursor1Channel < channels)
       {
         double maxValue = double.MinValue;
         double minValue = double.MaxValue;
         int minPos      = 0;
         int maxPos      = 0;
-        for (int i = 0; i < data; i++)
+        for (int i = 0; i < samples; i++)
         {
           double value = dataDisplay.Data[dataDisplay.Cursor1Channel, i];
           // Strict comparisons keep the first position on ties. If every sample is NaN, both
