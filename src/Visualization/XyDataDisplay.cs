@@ -1502,38 +1502,38 @@ namespace LORREVEX.Framework.Visualization
                 double xWidth = Math.Abs(mouseDownPoint.X - mouseMovePoint.X);
                 double yHight = Math.Abs(mouseDownPoint.Y - mouseMovePoint.Y);
 
-                double buffer1 = x1;
-                double buffer2 = x1 + xWidth;
+                double left = x1;
+                double right = x1 + xWidth;
 
-                buffer1 = Math.Max(0, buffer1);
-                buffer1 = Math.Min(curveWidth, buffer1);
+                left = Math.Max(0, left);
+                left = Math.Min(curveWidth, left);
                 double xRaster = this.xGridLines + 1;
                 // Box edges snap outward to the grid raster of xGridLines+1 cells: the left edge
                 // is floored and the right edge ceiled. Example: width 700, 7 lines gives 8 cells
                 // of 87.5; a box from 100 to 300 becomes 87.5..350.
-                buffer1 = Math.Floor(buffer1 / curveWidth * xRaster) * curveWidth / xRaster;
-                buffer2 = Math.Max(0, buffer2);
-                buffer2 = Math.Min(curveWidth, buffer2);
-                buffer2 = Math.Ceiling(buffer2 / curveWidth * xRaster) * curveWidth / xRaster;
+                left = Math.Floor(left / curveWidth * xRaster) * curveWidth / xRaster;
+                right = Math.Max(0, right);
+                right = Math.Min(curveWidth, right);
+                right = Math.Ceiling(right / curveWidth * xRaster) * curveWidth / xRaster;
 
-                double newXViewMinimum = (this.xViewMinimum + ((this.xViewMaximum - this.xViewMinimum) / curveWidth) * (buffer1));
-                double newXViewMaximum = (this.xViewMinimum + ((this.xViewMaximum - this.xViewMinimum) / curveWidth) * (buffer2));
+                double newXViewMinimum = (this.xViewMinimum + ((this.xViewMaximum - this.xViewMinimum) / curveWidth) * (left));
+                double newXViewMaximum = (this.xViewMinimum + ((this.xViewMaximum - this.xViewMinimum) / curveWidth) * (right));
 
-                double buffer3 = y1;
-                double buffer4 = y1 + yHight;
+                double top = y1;
+                double bottom = y1 + yHight;
 
-                buffer3 = Math.Max(0, buffer3);
-                buffer3 = Math.Min(curveHight, buffer3);
+                top = Math.Max(0, top);
+                top = Math.Min(curveHight, top);
                 double yRaster = this.yGridLines + 1;
-                buffer3 = Math.Floor(buffer3 / curveHight * yRaster) * curveHight / yRaster;
-                buffer4 = Math.Max(0, buffer4);
-                buffer4 = Math.Min(curveHight, buffer4);
-                buffer4 = Math.Ceiling(buffer4 / curveHight * yRaster) * curveHight / yRaster;
+                top = Math.Floor(top / curveHight * yRaster) * curveHight / yRaster;
+                bottom = Math.Max(0, bottom);
+                bottom = Math.Min(curveHight, bottom);
+                bottom = Math.Ceiling(bottom / curveHight * yRaster) * curveHight / yRaster;
 
-                // Pixel Y grows downward. The lower pixel edge (buffer4) gives the new minimum and
-                // the upper edge (buffer3) gives the new maximum.
-                double newYViewMinimum = (this.yViewMinimum + ((this.yViewMaximum - this.yViewMinimum) / curveHight) * (curveHight - buffer4));
-                double newYViewMaximum = (this.yViewMinimum + ((this.yViewMaximum - this.yViewMinimum) / curveHight) * (curveHight - buffer3));
+                // Pixel Y grows downward. The lower pixel edge (bottom) gives the new minimum and
+                // the upper edge (top) gives the new maximum.
+                double newYViewMinimum = (this.yViewMinimum + ((this.yViewMaximum - this.yViewMinimum) / curveHight) * (curveHight - bottom));
+                double newYViewMaximum = (this.yViewMinimum + ((this.yViewMaximum - this.yViewMinimum) / curveHight) * (curveHight - top));
 
                 // A box that collapses after snapping, for example when both edges fall outside
                 // the plot on the same side, is rejected. The caller then retries against the
