@@ -77,7 +77,7 @@ namespace LORREVEX.Framework.Visualization
     /// <summary>
     /// Defines an event handler that handles the <see cref="StateChanged"/> event.
     /// </summary>
-    private EventHandler eventDeclaration = null;
+    private EventHandler stateChangedHandler = null;
 
     #endregion
 
@@ -369,18 +369,18 @@ namespace LORREVEX.Framework.Visualization
       /// <summary>
       /// Provides an indexer for getting and setting the comment of a single column.
       /// </summary>
-      /// <param name="columns">The row number.</param>
+      /// <param name="column">The column number.</param>
       /// <value>The comment of the column.</value>
-      public string this[int columns]
+      public string this[int column]
       {
-        get { return comment[columns]; }
+        get { return comment[column]; }
         set
         {
-          if (comment[columns] != value)
+          if (comment[column] != value)
           {
-            comment[columns] = value;
+            comment[column] = value;
             // The label text is replaced and the control is repainted.
-            parent.UpdateColumnsComment(columns);
+            parent.UpdateColumnsComment(column);
           }
         }
       }
@@ -536,12 +536,12 @@ namespace LORREVEX.Framework.Visualization
         // Adding and removing handlers share the lock on this instance. InvokeStateChanged reads a
         // copy of the delegate without the lock.
         lock (this)
-          eventDeclaration += value;
+          stateChangedHandler += value;
       }
       remove
       {
         lock (this)
-          eventDeclaration -= value;
+          stateChangedHandler -= value;
       }
     }
 
@@ -645,11 +645,11 @@ namespace LORREVEX.Framework.Visualization
     /// <summary>
     /// Updates the column comment of a certain column.
     /// </summary>
-    /// <param name="row">The column number.</param>
-    public void UpdateColumnsComment(int row)
+    /// <param name="column">The column number.</param>
+    public void UpdateColumnsComment(int column)
     {
       // The parameter is a column index and selects a column label.
-      columnLabels[row].Text = ColumnsComment[row];
+      columnLabels[column].Text = ColumnsComment[column];
       Invalidate();
     }
 
@@ -790,7 +790,7 @@ namespace LORREVEX.Framework.Visualization
     {
       // The local copy keeps a handler removed between the null check and the call from causing a
       // null invocation.
-      var handler = eventDeclaration;
+      var handler = stateChangedHandler;
       if (handler != null)
       {
         handler(this, e);
