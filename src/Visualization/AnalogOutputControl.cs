@@ -20,7 +20,7 @@ namespace LORREVEX.Framework.Visualization
 		private TestMode testMode = TestMode.None;
 		private TestMode allowedTestMode = TestMode.None;
 		private UserLevel userLevel = UserLevel.Operator;
-		private event EventHandler StateChangedEventHandler;
+		private event EventHandler stateChangedHandler;
 		private Panel mainPanel;
 		private Panel commentPanel;
 		private Label commentLabel;
@@ -454,12 +454,12 @@ namespace LORREVEX.Framework.Visualization
 			add
 			{
 				lock( typeof( EventHandler ) )
-					StateChangedEventHandler = ( EventHandler )global::System.Delegate.Combine( StateChangedEventHandler, value );
+					stateChangedHandler = ( EventHandler )global::System.Delegate.Combine( stateChangedHandler, value );
 			}
 			remove
 			{
 				lock( typeof( EventHandler ) )
-					StateChangedEventHandler = ( EventHandler )global::System.Delegate.Remove( StateChangedEventHandler, value );
+					stateChangedHandler = ( EventHandler )global::System.Delegate.Remove( stateChangedHandler, value );
 			}
 		}
 
@@ -483,7 +483,7 @@ namespace LORREVEX.Framework.Visualization
 
 		private void InvokeValueChanged()
 		{
-			if( StateChangedEventHandler != null ) StateChangedEventHandler( this, new System.EventArgs() );
+			if( stateChangedHandler != null ) stateChangedHandler( this, new System.EventArgs() );
 		}
 
 		private void RangeComboBoxSelectedIndexChanged( object sender, System.EventArgs e )
