@@ -367,7 +367,6 @@ namespace LORREVEX.Framework.Visualization {
 			string format;
 			string unit;
 			double factor;
-			double usedTime;
 						
 			if (newSamples > 0) {
 				if (newUsedTime < 0.00001) {
@@ -424,14 +423,13 @@ namespace LORREVEX.Framework.Visualization {
 				dataDisplay.LowerTrigger = triggerLevel;
 				dataDisplay.UpperTrigger = triggerLevel;
 
-				usedTime = newUsedTime;
-				if (dataDisplay.TimeScaleMaximum != usedTime * factor ||
+				if (dataDisplay.TimeScaleMaximum != newUsedTime * factor ||
 					dataDisplay.TimeFormat != format ||
 					dataDisplay.TimeUnit != unit)
 				{
-					dataDisplay.TimeScaleMaximum = usedTime * factor;
+					dataDisplay.TimeScaleMaximum = newUsedTime * factor;
 					dataDisplay.TimeViewMinimum = 0;
-					dataDisplay.TimeViewMaximum = usedTime * factor;
+					dataDisplay.TimeViewMaximum = newUsedTime * factor;
 					dataDisplay.TimeUnit = unit;
 					dataDisplay.TimeFormat = format;
 				}
@@ -478,7 +476,7 @@ namespace LORREVEX.Framework.Visualization {
 				}
 				for (int j = 0; j < newSamples; j++) {
 					for (int i = 0; i < channels; i++) {
-						dataDisplay.Data[i, overSizeDataPosition] = (double) data[i,j];
+						dataDisplay.Data[i, overSizeDataPosition] = data[i,j];
 					}
 					overSizeDataPosition++;
 					// A full buffer either opens the next numbered file, or wraps to the start and
