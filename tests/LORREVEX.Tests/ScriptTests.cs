@@ -36,8 +36,9 @@ namespace LORREVEX.Tests
 				Assert.Equal(2, editor.ActiveTextAreaControl.Caret.Line);
 
 				engine.ScriptText = "public override void Main()\n{\n  Debug(\"hello\");\n}\npublic int Counter = 7;\npublic string Twice(string s) { return s + s; }\n"
-					+ "bool ended;\npublic bool Ended() { return ended; }\n"
-					+ "public void AbortAndWait() { var h = BeginAsync(\"loop\", (Framework.Interface.VoidDelegate)(() => { while (true) System.Threading.Thread.Sleep(10); })); h.Abort(); ended = h.Wait(5000); }";
+					// The aborted helper may still report its abort through the window: Ended waits for its thread too.
+					+ "bool ended;\nFramework.Interface.AsyncHelper helper;\npublic bool Ended() { return ended && !helper.IsAlive; }\n"
+					+ "public void AbortAndWait() { var h = BeginAsync(\"loop\", (Framework.Interface.VoidDelegate)(() => { while (true) System.Threading.Thread.Sleep(10); })); h.Abort(); helper = h; ended = h.Wait(5000); }";
 				engine.RunScript();
 				Assert.True(Ui.WaitFor(() => TraceLines(engine).Any(l => l.EndsWith(" hello"))));
 
